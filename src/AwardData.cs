@@ -1,0 +1,6 @@
+[System.Serializable]
+public class AwardData
+{
+    public string itemID;
+    public int amount;
+}
