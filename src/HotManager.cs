@@ -3,12 +3,16 @@ using System.Collections;
 using System.IO;
 using System;
 using System.Collections.Generic;
+using UnityEngine.SceneManagement;
 
 public class HotManager : MonoBehaviour
 {
-    void Start()
+    IEnumerator Start()
     {
-       
+        // The version file names the data bundle and its version; Login follows the update.
+        Hashtable resVer = EvroLio.Utils.FCJson.jsonDecode((Resources.Load(Const.file_hot_res_path) as TextAsset).text) as Hashtable;
+        yield return StartCoroutine(DownloadAssetsBundle(resVer["name"] as string, (int)resVer["version"]));
+        SceneManager.LoadScene("Login");
     }
 
     void Update()

@@ -1,13 +1,10 @@
 using System;
-using Pomelo.DotNetClient;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Text;
-using System.Yaml;
-using GameCloud.EventCount;
-using InJoy.Utils;
+using EvroLio.Utils;
 
 public static class Utils
 {

@@ -1,0 +1,5 @@
+public enum EnumItemType
+{
+    Skill = 1,
+    Armor = 2,
+}

@@ -1,0 +1,5 @@
+public enum EnumRefreshID
+{
+    Normal = 0,
+    Guide = 1,
+}

@@ -1,0 +1,6 @@
+public enum EnumRobotType
+{
+    Normal = 0,
+    Insidious = 1,
+    Brave = 2,
+}

@@ -1,0 +1,4 @@
+public enum MB_TYPE
+{
+    MB_SCALE_TEXT,
+}

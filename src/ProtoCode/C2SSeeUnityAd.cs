@@ -1,0 +1,27 @@
+using System;
+using ProtoBuf;
+using System.ComponentModel;
+
+namespace ProtoCode
+{
+    /// <summary>
+    /// Asks to watch a rewarded video (protobuf_UnityAD); type says which reward.
+    /// </summary>
+    [Serializable, ProtoContract(Name = @"C2SSeeUnityAd")]
+    public class C2SSeeUnityAd : IExtensible
+    {
+
+        private int _type = default(int);
+        [ProtoMember(1, IsRequired = false, Name = @"type", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int type
+        {
+            get { return _type; }
+            set { _type = value; }
+        }
+
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

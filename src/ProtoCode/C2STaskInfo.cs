@@ -1,0 +1,27 @@
+using System;
+using ProtoBuf;
+using System.ComponentModel;
+
+namespace ProtoCode
+{
+    /// <summary>
+    /// Asks for the task states of a task type (protobuf_TaskInfo).
+    /// </summary>
+    [Serializable, ProtoContract(Name = @"C2STaskInfo")]
+    public class C2STaskInfo : IExtensible
+    {
+
+        private int _type = default(int);
+        [ProtoMember(1, IsRequired = false, Name = @"type", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int type
+        {
+            get { return _type; }
+            set { _type = value; }
+        }
+
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}
