@@ -21,12 +21,13 @@ public static class GameHost
         SceneManager.Load(scene);
     }
 
+    /// <summary>Runs n frames; the first 60 give the network real time (10 ms each) to answer.</summary>
     public static void Frames(int n)
     {
         for (int i = 0; i < n && !Application.quitRequested; i++)
         {
             Engine.Frame(FrameTime);
-            Thread.Sleep(1);
+            if (i < 60) Thread.Sleep(10);
         }
     }
 
@@ -88,7 +89,7 @@ public static class GameHost
         MethodInfo m = t.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
             .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length)
             ?? throw new ArgumentException("no method " + parts[0]);
-        object target = m.IsStatic ? null : Active(t);
+        object target = m.IsStatic ? null : typeof(Component).IsAssignableFrom(t) ? Active(t) : t.GetProperty("Instance").GetValue(null);
         object[] values = m.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
         return m.Invoke(target, values);
     }

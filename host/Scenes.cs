@@ -2,6 +2,9 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using cn.sharesdk.unity3d;
 
 public static class Scenes
 {
@@ -10,16 +13,48 @@ public static class Scenes
         ["PreBoot"] = s => s.Obj("PreBoot", typeof(PreBoot)),
         ["GameLaunch"] = s =>
         {
-            s.Obj("GameLauncher", typeof(GameLauncher), typeof(AnalyticsWrapper), typeof(DataManager), typeof(HotManager));
+            s.Obj("GameLauncher", typeof(GameLauncher), typeof(AnalyticsWrapper), typeof(DataManager), typeof(HotManager),
+                typeof(MessageCenter), typeof(HttpManager), typeof(GameLogicManager), typeof(PhotonManager));
             s.Obj("GameLauncher/TimerManager", typeof(TimerManager));
+            s.Obj("GameLauncher/UIMessageBox", typeof(UIMessageBox));
+            Off(s, "GameLauncher/UIMessageBox/loading", "GameLauncher/UIMessageBox/okDialog");
+            s.Obj("GameLauncher/UIMessageBox/messageText", typeof(Text)).SetActive(false);
+            s.Obj("GameLauncher/UIMessageBox/okDialog/okText", typeof(Text));
+            s.Set("GameLauncher/UIMessageBox", "UIMessageBox.okText", "GameLauncher/UIMessageBox/okDialog/okText");
             s.Obj("UmengManager", typeof(UmengManager));
         },
-        ["Login"] = s => { },
+        ["Login"] = s =>
+        {
+            s.Obj("EventSystem", typeof(EventSystem));
+            s.Obj("Canvas/UIWelcome", typeof(UIWelcome), typeof(ShareSDK));
+            s.Obj("Canvas/UILogin", typeof(UILogin)).SetActive(false);
+            s.Obj("Canvas/UIRegistAccount", typeof(UIRegistAccount)).SetActive(false);
+            s.Obj("Canvas/UISelectRole", typeof(UISelectRole)).SetActive(false);
+            s.Obj("Canvas/UINotice", typeof(UINotice)).SetActive(false);
+            s.Obj("Canvas/UINotice/goolGe", typeof(UIVersionUpdate)).SetActive(false);
+            s.Obj("Canvas/AgreePanel", typeof(AgreePanel)).SetActive(false);
+            s.Obj("Canvas/UserAgreementPanel", typeof(UserAgreementPanel)).SetActive(false);
+            s.Set("Canvas/UIWelcome", "UIWelcome.uiLogin", "Canvas/UILogin").Set("Canvas/UIWelcome", "UIWelcome.uiRegisterAccount", "Canvas/UIRegistAccount")
+                .Set("Canvas/UIWelcome", "UIWelcome.UISelectRole", "Canvas/UISelectRole").Set("Canvas/UIWelcome", "UIWelcome.UINotice", "Canvas/UINotice")
+                .Set("Canvas/UIWelcome", "UIWelcome.gdprObj", "Canvas/AgreePanel");
+            s.Set("Canvas/UILogin", "UILogin.RegistPanel", "Canvas/UIRegistAccount");
+            s.Set("Canvas/UIRegistAccount", "UIRegistAccount.uiWelcome", "Canvas/UIWelcome").Set("Canvas/UIRegistAccount", "UIRegistAccount.LoginPanel", "Canvas/UILogin");
+            s.Set("Canvas/UISelectRole", "UISelectRole.welcome", "Canvas/UIWelcome");
+            s.Set("Canvas/UINotice", "UINotice.welcome", "Canvas/UIWelcome").Set("Canvas/UINotice", "UINotice.goolGe", "Canvas/UINotice/goolGe");
+            s.Set("Canvas/AgreePanel", "AgreePanel.UserAPanel", "Canvas/UserAgreementPanel");
+            s.Set("Canvas/UserAgreementPanel", "UserAgreementPanel.IsAgreePanel", "Canvas/AgreePanel").Set("Canvas/UserAgreementPanel", "UserAgreementPanel.uiWelcome", "Canvas/UIWelcome");
+        },
+        ["Title"] = s => { },
     };
 
     public static readonly Dictionary<string, Action<Builder>> prefabs = new Dictionary<string, Action<Builder>>
     {
     };
+
+    static void Off(Builder s, params string[] paths)
+    {
+        foreach (string p in paths) s.Obj(p).SetActive(false);
+    }
 
     public static void Build(string scene)
     {

@@ -12,6 +12,7 @@ public class HotManager : MonoBehaviour
         // The version file names the data bundle and its version; Login follows the update.
         Hashtable resVer = EvroLio.Utils.FCJson.jsonDecode((Resources.Load(Const.file_hot_res_path) as TextAsset).text) as Hashtable;
         yield return StartCoroutine(DownloadAssetsBundle(resVer["name"] as string, (int)resVer["version"]));
+        yield return StartCoroutine(ServerManager.LoadServerPost());
         SceneManager.LoadScene("Login");
     }
 

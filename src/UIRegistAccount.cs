@@ -75,6 +75,7 @@ public class UIRegistAccount : MonoBehaviour {
 	/// </summary>
 	public void CallBack_Protobuf_Register(HttpCommand.NetResponse msg)
 	{
+		Singleton<UIMessageBox>.Instance.StopLoadingMessage();
 		if(msg.Succeeded){
 			ProtoCode.S2CLogin login = SocketManager.ProtoBuf_Deserialize<ProtoCode.S2CLogin> (msg.msgData);
 			if(login.errCode > 0)

@@ -123,6 +123,15 @@ public class U8SDKInterface
         LoginCustom(ht);
     }
 
+    /// <summary>
+    /// The player logs out in the SDK's own UI; the game hears it through OnLogout.
+    /// </summary>
+    public void Logout()
+    {
+        htLogin = null;
+        if (OnLogout != null) OnLogout();
+    }
+
     private string LoginValue(string key)
     {
         return htLogin == null ? string.Empty : (htLogin[key] as string ?? string.Empty);

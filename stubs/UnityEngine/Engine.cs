@@ -359,7 +359,8 @@ namespace UnityEngine
         public static void Frame(float dt)
         {
             Time.Advance(dt);
-            foreach (var mb in Live().Where(b => !b.started).ToList()) { mb.started = true; Call(mb, "Start", null); }
+            foreach (var mb in Live().Where(b => !b.started).ToList())
+                if (!mb.started && !mb.destroyed && mb.isActiveAndEnabled) { mb.started = true; Call(mb, "Start", null); }
             foreach (var mb in Live()) if (mb.started) Call(mb, "FixedUpdate", null);
             onPhysics?.Invoke(Time.deltaTime);
             foreach (var mb in Live()) if (mb.started) Call(mb, "Update", null);
@@ -393,7 +394,7 @@ namespace UnityEngine
         {
             foreach (var r in Roots().ToList()) DestroyNow(r);
             roots.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear();
-            pendingScene = null; loading = 0;
+            pendingScene = null; loading = 0; Application.quitRequested = false;
             Time.Reset();
         }
     }

@@ -135,6 +135,13 @@ namespace UnityEngine
 
 namespace UnityEngine.EventSystems
 {
+    public class EventSystem : MonoBehaviour
+    {
+        public static EventSystem current => Object.FindObjectOfType<EventSystem>();
+        public bool IsPointerOverGameObject() => Input.touchCount > 0;
+        public bool IsPointerOverGameObject(int pointerId) => Input.touchCount > 0;
+    }
+
     public class PointerEventData
     {
         public Vector2 position, delta, pressPosition;

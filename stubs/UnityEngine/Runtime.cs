@@ -88,7 +88,7 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage =>
             Enum.TryParse(Environment.GetEnvironmentVariable("GAME_LANGUAGE"), out SystemLanguage l) ? l : SystemLanguage.English;
 
-        public static bool quitRequested { get; private set; }
+        public static bool quitRequested { get; internal set; }
         public static void Quit()
         {
             quitRequested = true;
@@ -186,7 +186,8 @@ namespace UnityEngine
     public class Texture : Object { public int width = 1, height = 1; }
     public class Texture2D : Texture { public Texture2D() { } public Texture2D(int w, int h) { width = w; height = h; } }
     public class Sprite : Object { public Texture2D texture = new Texture2D(); public Rect rect = new Rect(0, 0, 1, 1); }
-    public class Material : Object { public Color color = Color.white; public Texture mainTexture; }
+    public class Material : Object { public Color color = Color.white; public Texture mainTexture; public int renderQueue = 2000; }
+    public class Renderer : Component { public Material material = new Material(); public bool enabled = true; }
     public class AudioClip : Object { public float length = 1f; }
     public class Font : Object { }
 

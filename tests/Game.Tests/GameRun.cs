@@ -12,20 +12,48 @@ public class GameRun : IDisposable
     public readonly List<string> log = new List<string>();
     readonly string dataDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 
-    public GameRun(string scene = "PreBoot", int frames = 90)
+    public readonly GameServer.Server server;
+
+    public GameRun(string scene = "PreBoot", int frames = 10, bool withServer = true, Action<GameServer.Server> setup = null, Action seed = null)
     {
+        if (withServer)
+        {
+            server = new GameServer.Server(8421) { log = false };
+            setup?.Invoke(server);
+            server.Start();
+        }
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
         PlayerPrefs.Reload();
+        seed?.Invoke();
+        typeof(PlayerData).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         Engine.Reset();
         Debug.output = (t, m) => log.Add(t == LogType.Log ? m : t + ": " + m);
         GameHost.Start(scene);
+        if (scene == "PreBoot") Until(() => Scene != "PreBoot" && Scene != "GameLaunch", 10);
         GameHost.Frames(frames);
     }
 
     public string Log => string.Join("\n", log);
 
+    /// <summary>Runs frames until the condition holds (at most the given game seconds).</summary>
+    public bool Until(Func<bool> done, float seconds = 5)
+    {
+        for (int i = 0; i < seconds * 30 && !done(); i++) GameHost.Frames(1);
+        return done();
+    }
+
+    /// <summary>Calls what a button does, as the host's console would.</summary>
+    public void Call(string spec) => GameHost.Call(spec);
+    public void Type(string spec) => GameHost.TypeText(spec);
+    public string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+    public string Shown => GameHost.Show();
+
+    public static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
+
     public void Dispose()
     {
+        SocketManager.Instance.Close();
+        server?.Stop();
         Engine.Reset();
         Directory.Delete(dataDir, true);
     }

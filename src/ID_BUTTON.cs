@@ -1,0 +1,5 @@
+public enum ID_BUTTON
+{
+    ID_OK,
+    ID_CANCEL,
+}

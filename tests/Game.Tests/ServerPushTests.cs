@@ -1,0 +1,50 @@
+using System.Linq;
+using ProtoCode;
+using Xunit;
+
+public class ServerPushTests
+{
+    static GameRun InTitle()
+    {
+        var run = new GameRun(setup: s => s.CreateRole(s.CreateAccount("ann@example.com", "pass12"), "Annie"), seed: () =>
+            UnityEngine.PlayerPrefs.SetString("LastLoginInfo", "{\"username\":\"ann@example.com\",\"password\":\"pass12\",\"loginMethod\":\"Account_EvroLio_UI\"}"));
+        Assert.True(run.Until(() => run.Scene == "Title"));
+        return run;
+    }
+
+    [Fact]
+    public void PropsErrorsAndRedDotsArePushed()
+    {
+        using (var run = InTitle())
+        {
+            int gained = 0;
+            PlayerData.Instance.OnRefreshPlayerGoldCallback = g => gained = g;
+            int roleId = PlayerData.Instance.role_mine.roleID;
+            var props = new S2CUpProps();
+            props.prop.Add(new PropInfo { index = PlayerData.k_prop_gold, value = 120 });
+            run.server.Push(roleId, ProtocolCommand.protobuf_UpProps, props);
+            Assert.True(run.Until(() => PlayerData.Instance.gold == 120));
+            Assert.Equal(120, gained);
+
+            run.server.Push(roleId, ProtocolCommand.protobuf_ErrorCode, new S2CErrorCode { errorCode = 2003 });
+            Assert.True(run.Until(() => run.Shown.Contains("Not enough stamina (2003)")));
+
+            run.server.Push(roleId, ProtocolCommand.protobuf_RedDot, new S2CGetRankRedPoint { todaykill = 1, weekEat = 1 });
+            Assert.True(run.Until(() => Singleton<GameLogicManager>.Instance.dic.Count == 2));
+            Assert.True(Singleton<GameLogicManager>.Instance.dic.ContainsKey(2) && Singleton<GameLogicManager>.Instance.dic.ContainsKey(3));
+        }
+    }
+
+    [Fact]
+    public void HeartbeatAndReconnectKeepTheSession()
+    {
+        using (var run = InTitle())
+        {
+            GameHost.Wait(61);
+            Assert.True(run.Until(() => run.server.sessions.Any(s => s.pings == 1)));
+
+            lock (run.server.sync) foreach (var s in run.server.sessions.ToList()) s.client.Close();
+            Assert.True(run.Until(() => run.server.sessions.Any(s => s.role != null && s.client.Connected), 30));
+        }
+    }
+}
