@@ -21,13 +21,15 @@ public static class GameHost
         SceneManager.Load(scene);
     }
 
-    /// <summary>Runs n frames; the first 60 give the network real time (10 ms each) to answer.</summary>
+    /// <summary>Runs n frames, the first 10 seconds of them in real time (the servers keep real time), the rest at once.</summary>
     public static void Frames(int n)
     {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
         for (int i = 0; i < n && !Application.quitRequested; i++)
         {
             Engine.Frame(FrameTime);
-            if (i < 60) Thread.Sleep(10);
+            int ahead = (int)((i + 1) * FrameTime * 1000 - clock.ElapsedMilliseconds);
+            if (i < 300 && ahead > 0) Thread.Sleep(ahead);
         }
     }
 
@@ -64,6 +66,8 @@ public static class GameHost
         var lines = new List<string> { "scene: " + SceneManager.GetActiveScene().name };
         foreach (var t in UnityEngine.Object.FindObjectsOfType<Text>())
             if (!string.IsNullOrEmpty(t.text)) lines.Add(PathOf(t.transform) + ": " + t.text);
+        foreach (var l in UnityEngine.Object.FindObjectsOfType<UILabel>())
+            if (!string.IsNullOrEmpty(l.text)) lines.Add(PathOf(l.transform) + ": " + l.text);
         foreach (var i in UnityEngine.Object.FindObjectsOfType<InputField>())
             lines.Add(PathOf(i.transform) + " [input]: " + i.text);
         return string.Join("\n", lines);
@@ -94,8 +98,16 @@ public static class GameHost
         return m.Invoke(target, values);
     }
 
-    static object Convert(string s, Type t) =>
-        t.IsEnum ? Enum.Parse(t, s) : System.Convert.ChangeType(s, t, System.Globalization.CultureInfo.InvariantCulture);
+    /// <summary>A pointer event is typed as its drag delta "dx,dy".</summary>
+    static object Convert(string s, Type t)
+    {
+        if (t == typeof(UnityEngine.EventSystems.PointerEventData))
+        {
+            float[] d = s.Split(',').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            return new UnityEngine.EventSystems.PointerEventData { delta = new Vector2(d[0], d[1]) };
+        }
+        return t.IsEnum ? Enum.Parse(t, s) : System.Convert.ChangeType(s, t, System.Globalization.CultureInfo.InvariantCulture);
+    }
 
     /// <summary>type Type.field TEXT: sets the text of an input field the active object of that type holds.</summary>
     public static void TypeText(string spec)

@@ -1,6 +1,7 @@
 // The scene and prefab table: what each Unity scene file and prefab of the game holds.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -14,12 +15,15 @@ public static class Scenes
         ["GameLaunch"] = s =>
         {
             s.Obj("GameLauncher", typeof(GameLauncher), typeof(AnalyticsWrapper), typeof(DataManager), typeof(HotManager),
-                typeof(MessageCenter), typeof(HttpManager), typeof(GameLogicManager), typeof(PhotonManager));
+                typeof(MessageCenter), typeof(HttpManager), typeof(GameLogicManager), typeof(PhotonManager), typeof(MopubADManager));
             s.Obj("GameLauncher/TimerManager", typeof(TimerManager));
             s.Obj("GameLauncher/UIMessageBox", typeof(UIMessageBox));
             Off(s, "GameLauncher/UIMessageBox/loading", "GameLauncher/UIMessageBox/okDialog");
             s.Obj("GameLauncher/UIMessageBox/messageText", typeof(Text)).SetActive(false);
             s.Obj("GameLauncher/UIMessageBox/okDialog/okText", typeof(Text));
+            s.Obj("GameLauncher/UIMessageBox/getGoldBGCanvas").SetActive(false);
+            s.Set("GameLauncher/UIMessageBox", "UIMessageBox.getGoldPrefab", Prefab("UI/GetGold").GetComponent<UIGetGold>());
+            s.Set("GameLauncher/UIMessageBox", "UIMessageBox.guideDialogPrefab", Prefab("UI/GuideDialog").GetComponent<UIGuideDialog>());
             s.Set("GameLauncher/UIMessageBox", "UIMessageBox.okText", "GameLauncher/UIMessageBox/okDialog/okText");
             s.Obj("UmengManager", typeof(UmengManager));
         },
@@ -44,11 +48,42 @@ public static class Scenes
             s.Set("Canvas/AgreePanel", "AgreePanel.UserAPanel", "Canvas/UserAgreementPanel");
             s.Set("Canvas/UserAgreementPanel", "UserAgreementPanel.IsAgreePanel", "Canvas/AgreePanel").Set("Canvas/UserAgreementPanel", "UserAgreementPanel.uiWelcome", "Canvas/UIWelcome");
         },
-        ["Title"] = s => { },
+        ["Title"] = s =>
+        {
+            s.Obj("EventSystem", typeof(EventSystem));
+            s.Obj("Canvas/UITitle", typeof(UITitle));
+            s.Obj("Canvas/UITitle/mainRoot/btnPlay", typeof(Button));
+            s.Obj("Canvas/UITitle/dropdown", typeof(Dropdown));
+            s.Obj("Canvas/UITitle/dropdown/captionText", typeof(Text));
+            s.Set("Canvas/UITitle/dropdown", "Dropdown.captionText", "Canvas/UITitle/dropdown/captionText");
+            s.Obj("Canvas/UITitle/modelPreview/drag", typeof(UIDraggableRotate));
+            s.Set("Canvas/UITitle/modelPreview/drag", "UIDraggableRotate._targetTransform", "Canvas/UITitle/modelPreview");
+            s.Set("Canvas/UITitle", "UITitle.draggableRotateTarget", "Canvas/UITitle/modelPreview/drag");
+            s.Obj("Canvas/UITitle/coin", typeof(UIPlayerPropChange));
+            s.Obj("Canvas/UITitle/coin/propChangeNum", typeof(UILabel), typeof(TweenAlpha)).GetComponent<TweenAlpha>().onFinished = s["Canvas/UITitle/coin"].GetComponent<UIPlayerPropChange>().ChangePropOver;
+            s.Obj("Canvas/UILobby", typeof(UILobby)).SetActive(false);
+            s.Obj("Canvas/UIRoomNew", typeof(UIRoomNew)).SetActive(false);
+            s.Set("Canvas/UITitle", "UITitle.uiLobby", "Canvas/UILobby").Set("Canvas/UITitle", "UITitle.uiRoom", "Canvas/UIRoomNew");
+            s.Obj("Canvas/UIManager", typeof(UIManager));
+            s.Obj("Canvas/Rank", typeof(RankListController)).SetActive(false);
+            s.Obj("Canvas/Rank/rankAwardButton", typeof(RankAwardButton));
+            s.Size("Canvas/Rank", "RankListController.redDots", 4);
+            foreach (string panel in new[] { "Store", "Vitality", "Task", "Setting" }) s.Obj("Canvas/" + panel).SetActive(false);
+            s.Set("Canvas/UIManager", "UIManager.panels", new[] { "Canvas/UITitle/mainRoot", "Canvas/Store", "Canvas/Rank", "Canvas/Vitality", "Canvas/Task", "Canvas/Setting" }.Select(p => s[p]).ToArray());
+            s.Obj("Canvas/GuideManager", typeof(GuideManager));
+            s.Set("Canvas/GuideManager", "GuideManager.effectGuidePrefab", Scenes.Prefab("Effect_Guide"));
+            s.Set("Canvas/UIManager", "UIManager.guideManager", "Canvas/GuideManager");
+        },
+        ["Map"] = s => { },
     };
 
     public static readonly Dictionary<string, Action<Builder>> prefabs = new Dictionary<string, Action<Builder>>
     {
+        ["Prefabs/Role/ShowRole"] = s => s.Obj("ShowRole", typeof(PlayerPreview)),
+        ["Prefabs/GuideMask"] = s => s.Obj("GuideMask", typeof(Image)),
+        ["Effect_Guide"] = s => s.Obj("Effect_Guide"),
+        ["UI/GetGold"] = s => s.Obj("UIGetGold", typeof(UIGetGold)),
+        ["UI/GuideDialog"] = s => s.Obj("UIGuideDialog", typeof(UIGuideDialog)),
     };
 
     static void Off(Builder s, params string[] paths)

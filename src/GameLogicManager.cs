@@ -194,6 +194,10 @@ public class GameLogicManager : Singleton<GameLogicManager>
                 PlayerData.Instance.OnRefreshPlayerGoldCallback(PlayerData.Instance.gold - oldGold);
             }
         }
+        if (oldGold != PlayerData.Instance.gold && PlayerData.Instance.OnRefreshPlayerInfoCallback != null)
+        {
+            PlayerData.Instance.OnRefreshPlayerInfoCallback(PlayerData.Instance.gold, PlayerData.Instance.gold - oldGold);
+        }
         
         if (isAutoRefreshProp)
         {

@@ -6,8 +6,6 @@ using System;
 using System.Collections.Generic;
 #if UNITY_IOS
 #endif
-using MiniJSON;
-using MoPubInternal.ThirdParty.MiniJSON;
 
 using System.Collections;
 using System.Collections.Generic;
@@ -141,7 +139,7 @@ public class MopubADManager : Singleton<MopubADManager>
 			}
 		}
 		public void SetCollectData() {
-
+			MoPubAndroid.RevokeConsent();
 		}
 
 		bool _isInit = false;
@@ -253,10 +251,33 @@ public class MopubADManager : Singleton<MopubADManager>
 
 		// Use this for initialization
 		void Awake () {
-			
+			MoPubManager.OnSdkInitializedEvent += SdkInitialized;
+			MoPubManager.OnConsentStatusChangedEvent += ConsentStatusChanged;
+			MoPubManager.OnInterstitialLoadedEvent += AdLoaded;
+			MoPubManager.OnInterstitialFailedEvent += AdFailed;
+			MoPubManager.OnInterstitialDismissedEvent += AdDismissed;
+			MoPubManager.OnRewardedVideoLoadedEvent += AdLoaded;
+			MoPubManager.OnRewardedVideoAvailableRewardsEvent += LoadAvailableRewards;
+			MoPubManager.OnRewardedVideoFailedEvent += AdFailed;
+			MoPubManager.OnRewardedVideoReceivedRewardEvent += ShowRewardedVideoFinish;
+			MoPubManager.OnRewardedVideoClosedEvent += AdDismissed;
 		}
 		
 		void Start () {
+			InitData ();
+		}
 
+		// The static events outlive this object when the launcher is rebuilt, so a destroyed manager must not answer them (the reward callback would run twice).
+		void OnDestroy () {
+			MoPubManager.OnSdkInitializedEvent -= SdkInitialized;
+			MoPubManager.OnConsentStatusChangedEvent -= ConsentStatusChanged;
+			MoPubManager.OnInterstitialLoadedEvent -= AdLoaded;
+			MoPubManager.OnInterstitialFailedEvent -= AdFailed;
+			MoPubManager.OnInterstitialDismissedEvent -= AdDismissed;
+			MoPubManager.OnRewardedVideoLoadedEvent -= AdLoaded;
+			MoPubManager.OnRewardedVideoAvailableRewardsEvent -= LoadAvailableRewards;
+			MoPubManager.OnRewardedVideoFailedEvent -= AdFailed;
+			MoPubManager.OnRewardedVideoReceivedRewardEvent -= ShowRewardedVideoFinish;
+			MoPubManager.OnRewardedVideoClosedEvent -= AdDismissed;
 		}
 	}

@@ -29,6 +29,7 @@ public class PlayerData
     public delegate void RefreshPlayerProp();
     public RefreshPlayerGold OnRefreshPlayerGoldCallback;
     public RefreshPlayerProp OnRefreshPlayerPropCallback;
+    public CommonDelegate.DelegateVoid_Int_Int OnRefreshPlayerInfoCallback;
 
     public int uid;
     public string userAccount = string.Empty;
@@ -52,10 +53,45 @@ public class PlayerData
     public int nextGotVit;
     public int canSeeAdCount;
 
+    public bool isGuiding;
+    public List<int> currentRankList = new List<int>();
+    public string roomName = string.Empty;
+    public int roomPos;
+    public int roomPlayerCount;
+    public int roomSumNum;
+    public int robotNum;
+    public int randomSpeed;
+    public int winNum;
+    public int gameSumNum;
+    public int nKillNum;
+    public int nDeadNum;
+    public bool isAIModel;
+    public List<string> aiNameList = new List<string>();
+    public bool isViewSpot;
+    public bool isViewSkillSpot;
+    public bool isAttkerCheckLogic;
+    public bool isShadow;
+    public string startGameTime = string.Empty;
+    public string enterGameTime = string.Empty;
+    public string gameOverTime = string.Empty;
+    public int curAdGameNum;
+    public int potionUseNum;
+    public int grenadeKillNum;
+
     public int gold
     {
         get { return role_mine == null ? 0 : role_mine.props[k_prop_gold]; }
         set { role_mine.props[k_prop_gold] = value; }
+    }
+
+    public int Level
+    {
+        get { return role_mine.props[k_prop_level]; }
+    }
+
+    public int Exp
+    {
+        get { return role_mine.props[k_prop_exp]; }
     }
 
     /// <summary>

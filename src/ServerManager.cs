@@ -71,8 +71,7 @@ public static class ServerManager
         foreach (DictionaryEntry entry in ad)
         {
             FieldInfo field = typeof(ServerManager).GetField((string)entry.Key);
-            object value = entry.Value is ArrayList ? new List<string>(((ArrayList)entry.Value).ToArray(typeof(string)) as string[]) : entry.Value;
-            field.SetValue(null, Convert.ChangeType(value, field.FieldType));
+            field.SetValue(null, Convert.ChangeType(entry.Value, field.FieldType));
         }
     }
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using DG.Tweening;
 
 public class UIDraggableRotate : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragHandler
 {

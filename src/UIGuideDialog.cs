@@ -39,7 +39,7 @@ public class UIGuideDialog : MonoBehaviour {
 		{
 			// The callback runs before destruction, so it can still read this dialog during the
 			// call.
-			_buttonClicked(isShowGuide ? ID_BUTTON._ID_OK : ID_BUTTON._ID_CANCEL);
+			_buttonClicked(isShowGuide ? ID_BUTTON.ID_OK : ID_BUTTON.ID_CANCEL);
 		}
 		MonoBehaviour.Destroy(gameObject);
 		_buttonClicked = null;

@@ -1,3 +1,4 @@
+using EldaTec;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -13,6 +14,9 @@ public class UIMessageBox : Singleton<UIMessageBox>
     public Text messageText;
     public GameObject okDialog;
     public Text okText;
+    public GameObject getGoldBGCanvas;
+    public UIGetGold getGoldPrefab;
+    public UIGuideDialog guideDialogPrefab;
     const float k_messageSeconds = 2f;
     OnClickCallback _okCallback;
 
@@ -51,6 +55,23 @@ public class UIMessageBox : Singleton<UIMessageBox>
         okText.text = content;
         _okCallback = callback;
         okDialog.SetActive(true);
+    }
+
+    /// <summary>
+    /// The popup that shows gold won; its OK calls back.
+    /// </summary>
+    public void PlayGetGold(int gold, OnClickCallback callback)
+    {
+        getGoldBGCanvas.SetActive(true);
+        UITools.AddChild(getGoldBGCanvas, getGoldPrefab.gameObject).GetComponent<UIGetGold>().InitData(gold, callback);
+    }
+
+    /// <summary>
+    /// Asks a new player whether to take the tutorial.
+    /// </summary>
+    public void ShowGuideDialog(OnClickCallback callback)
+    {
+        UITools.AddChild(gameObject, guideDialogPrefab.gameObject).GetComponent<UIGuideDialog>().InitCallback(callback);
     }
 
     public void OnClickOK()

@@ -282,9 +282,6 @@ public class UITitle : MonoBehaviour
         Singleton<MopubADManager>.Instance.ShowRewardedVideo(AdFinishCallback);
     }
 
-    /// <summary>
-    /// Also called directly by OnADOnClick without any video being shown.
-    /// </summary>
     void AdFinishCallback()
     {
         C2SSeeUnityAdFinish reqadFinish = new C2SSeeUnityAdFinish();
@@ -394,7 +391,7 @@ public class UITitle : MonoBehaviour
 
     public void OnADOnClick()
     {
-        AdFinishCallback();
+        ShowAdReward();
     }
 
     //加入大厅

@@ -78,6 +78,7 @@ namespace GameServer
                     { "showNotice", showNotice },
                     { "noticeTitle", noticeTitle },
                     { "noticeContent", noticeContent },
+                    { "ad", ad },
                 };
                 JsonSerializerOptions options = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
                 Write(context.Response, "application/json; charset=utf-8", Encoding.UTF8.GetBytes(JsonSerializer.Serialize(post, options)));

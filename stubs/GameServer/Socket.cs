@@ -86,6 +86,10 @@ namespace GameServer
                 case ProtocolCommand.protobuf_Ping: Log("<- Ping"); s.pings++; break;
                 case ProtocolCommand.protobuf_ChangePhotonServer: ChangePhotonServer(s, Read<C2SChangeServerID>(body)); break;
                 case ProtocolCommand.protobuf_ClearRole: ClearRole(s); break;
+                case ProtocolCommand.protobuf_EnterLobby: EnterLobby(s, Read<C2SEnterLobby>(body)); break;
+                case ProtocolCommand.protobuf_LeaveLobby: LeaveLobby(s); break;
+                case ProtocolCommand.protobuf_GetCurrentRank: GetCurrentRank(s, Read<C2SGetCurrentRank>(body)); break;
+                case ProtocolCommand.protobuf_UnityADFinish: UnityADFinish(s, Read<C2SSeeUnityAdFinish>(body)); break;
                 default: Log("<- " + Name(command) + " (" + (int)command + "): no handler, ignored"); break;
             }
         }

@@ -32,6 +32,9 @@ namespace GameServer
         public DateTime vitSince;
         public int hasBuyCount;
         public int adSeeCount;
+        public int winNum, gameSumNum, killNum, deadNum;
+        // Place on the boards: today's wins, today's kills, week's wins, week's kills (0 not placed).
+        public int[] rank = new int[4];
 
         public int roleID
         {
@@ -55,6 +58,7 @@ namespace GameServer
         public Role role;
         public int region;
         public int pings;
+        public System.Threading.Timer lobby;
         public TcpClient client;
 
         public void Send(int command, byte[] body)

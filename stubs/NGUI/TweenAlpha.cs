@@ -6,6 +6,8 @@ public class TweenAlpha : MonoBehaviour
     public float from = 1f;
     public float to = 1f;
     public float duration = 1f;
+    /// <summary>What the tween calls when it reaches to (set in the scene).</summary>
+    public System.Action onFinished;
 
     private float _elapsed;
 
@@ -34,6 +36,7 @@ public class TweenAlpha : MonoBehaviour
         if (t >= 1f)
         {
             enabled = false;
+            if (onFinished != null) onFinished();
         }
     }
 

@@ -60,6 +60,25 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>Records its parameters; there are no clips or animation events.</summary>
+    public class Animator : Behaviour
+    {
+        public readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        public float speed = 1f;
+        public RuntimeAnimatorController runtimeAnimatorController;
+        public void SetInteger(string name, int v) => parameters[name] = v;
+        public void SetFloat(string name, float v) => parameters[name] = v;
+        public void SetBool(string name, bool v) => parameters[name] = v;
+        public void SetTrigger(string name) => parameters[name] = true;
+        public void ResetTrigger(string name) => parameters.Remove(name);
+        public int GetInteger(string name) => parameters.TryGetValue(name, out var v) ? (int)v : 0;
+        public float GetFloat(string name) => parameters.TryGetValue(name, out var v) ? (float)v : 0f;
+        public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && (bool)v;
+        public void Play(string state, int layer = -1, float time = 0) => parameters["state:" + layer] = state;
+        public void CrossFade(string state, float t) => Play(state);
+    }
+    public class RuntimeAnimatorController : Object { }
+
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public struct Touch { public Vector2 position; public TouchPhase phase; public int fingerId; public Vector2 deltaPosition; }
     public enum KeyCode { None = 0, Escape = 27, Space = 32, Return = 13 }
@@ -135,6 +154,14 @@ namespace UnityEngine
 
 namespace UnityEngine.EventSystems
 {
+    public interface IEventSystemHandler { }
+    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData e); }
+    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData e); }
+    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData e); }
+    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData e); }
+    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData e); }
+    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData e); }
+
     public class EventSystem : MonoBehaviour
     {
         public static EventSystem current => Object.FindObjectOfType<EventSystem>();

@@ -180,6 +180,7 @@ namespace UnityEngine
         public TextAsset(string text) { this.text = text; }
         public string text { get; internal set; } = "";
         public byte[] bytes => Encoding.UTF8.GetBytes(text);
+        public override string ToString() => text;
     }
 
     /// <summary>Art and audio: blank placeholders named after their path.</summary>

@@ -162,11 +162,12 @@ namespace UnityEngine.UI
     public class ContentSizeFitter : UIBehaviour { }
     public class CanvasScaler : UIBehaviour { public Vector2 referenceResolution = new Vector2(1136, 640); public float matchWidthOrHeight; }
     public class Mask : UIBehaviour { }
+    public class GraphicRaycaster : UIBehaviour { }
     public class Outline : UIBehaviour { }
 }
 
 namespace UnityEngine
 {
-    public class Canvas : Behaviour { public int sortingOrder; public Camera worldCamera; public bool overrideSorting; }
+    public class Canvas : Behaviour { public int sortingOrder; public string sortingLayerName = "Default"; public Camera worldCamera; public bool overrideSorting; }
     public class CanvasGroup : Behaviour { public float alpha = 1; public bool interactable = true, blocksRaycasts = true; }
 }

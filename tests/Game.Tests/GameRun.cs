@@ -42,6 +42,21 @@ public class GameRun : IDisposable
         return done();
     }
 
+    /// <summary>A player with a role, logged in from the saved login, in the Title scene.</summary>
+    public static GameRun InTitle(bool guideFinished = true, Action<GameServer.Server> setup = null)
+    {
+        var run = new GameRun(setup: s => { s.CreateRole(s.CreateAccount("ann@example.com", "pass12"), "Annie"); setup?.Invoke(s); }, seed: () =>
+        {
+            PlayerPrefs.SetString("LastLoginInfo", "{\"username\":\"ann@example.com\",\"password\":\"pass12\",\"loginMethod\":\"Account_EvroLio_UI\"}");
+            if (guideFinished) PlayerPrefs.SetInt("guide_finish", 1);
+        });
+        Assert.True(run.Until(() => run.Scene == "Title"));
+        GameHost.Frames(5);
+        return run;
+    }
+
+    public GameServer.Role Role => server.accounts["ann@example.com"].role;
+
     /// <summary>Calls what a button does, as the host's console would.</summary>
     public void Call(string spec) => GameHost.Call(spec);
     public void Type(string spec) => GameHost.TypeText(spec);

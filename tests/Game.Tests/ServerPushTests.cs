@@ -4,18 +4,10 @@ using Xunit;
 
 public class ServerPushTests
 {
-    static GameRun InTitle()
-    {
-        var run = new GameRun(setup: s => s.CreateRole(s.CreateAccount("ann@example.com", "pass12"), "Annie"), seed: () =>
-            UnityEngine.PlayerPrefs.SetString("LastLoginInfo", "{\"username\":\"ann@example.com\",\"password\":\"pass12\",\"loginMethod\":\"Account_EvroLio_UI\"}"));
-        Assert.True(run.Until(() => run.Scene == "Title"));
-        return run;
-    }
-
     [Fact]
     public void PropsErrorsAndRedDotsArePushed()
     {
-        using (var run = InTitle())
+        using (var run = GameRun.InTitle())
         {
             int gained = 0;
             PlayerData.Instance.OnRefreshPlayerGoldCallback = g => gained = g;
@@ -38,7 +30,7 @@ public class ServerPushTests
     [Fact]
     public void HeartbeatAndReconnectKeepTheSession()
     {
-        using (var run = InTitle())
+        using (var run = GameRun.InTitle())
         {
             GameHost.Wait(61);
             Assert.True(run.Until(() => run.server.sessions.Any(s => s.pings == 1)));

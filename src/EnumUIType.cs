@@ -1,0 +1,9 @@
+public enum EnumUIType
+{
+    Main,
+    Store,
+    Rank,
+    Vitality,
+    Task,
+    Setting,
+}

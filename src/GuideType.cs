@@ -1,0 +1,5 @@
+public enum GuideType
+{
+    Title,
+    Game,
+}
