@@ -68,7 +68,10 @@ public static class Scenes
             s.Obj("Canvas/Rank", typeof(RankListController)).SetActive(false);
             s.Obj("Canvas/Rank/rankAwardButton", typeof(RankAwardButton));
             s.Size("Canvas/Rank", "RankListController.redDots", 4);
-            foreach (string panel in new[] { "Store", "Vitality", "Task", "Setting" }) s.Obj("Canvas/" + panel).SetActive(false);
+            s.Obj("Canvas/Store").SetActive(false);
+            s.Obj("Canvas/Vitality").SetActive(false);
+            s.Obj("Canvas/Task").SetActive(false);
+            s.Obj("Canvas/Setting").SetActive(false);
             s.Set("Canvas/UIManager", "UIManager.panels", new[] { "Canvas/UITitle/mainRoot", "Canvas/Store", "Canvas/Rank", "Canvas/Vitality", "Canvas/Task", "Canvas/Setting" }.Select(p => s[p]).ToArray());
             s.Obj("Canvas/GuideManager", typeof(GuideManager));
             s.Set("Canvas/GuideManager", "GuideManager.effectGuidePrefab", Scenes.Prefab("Effect_Guide"));
