@@ -65,13 +65,33 @@ public static class Scenes
             s.Obj("Canvas/UIRoomNew", typeof(UIRoomNew)).SetActive(false);
             s.Set("Canvas/UITitle", "UITitle.uiLobby", "Canvas/UILobby").Set("Canvas/UITitle", "UITitle.uiRoom", "Canvas/UIRoomNew");
             s.Obj("Canvas/UIManager", typeof(UIManager));
+            s.Obj("Canvas/UIManager/Countdown/timeText", typeof(Text));
+            s.Set("Canvas/UIManager", "UIManager.timeText", "Canvas/UIManager/Countdown/timeText");
             s.Obj("Canvas/Rank", typeof(RankListController)).SetActive(false);
             s.Obj("Canvas/Rank/rankAwardButton", typeof(RankAwardButton));
             s.Size("Canvas/Rank", "RankListController.redDots", 4);
             s.Obj("Canvas/Store").SetActive(false);
-            s.Obj("Canvas/Vitality").SetActive(false);
-            s.Obj("Canvas/Task").SetActive(false);
-            s.Obj("Canvas/Setting").SetActive(false);
+            s.Obj("Canvas/Vitality", typeof(UIGetVitality)).SetActive(false);
+            s.Obj("Canvas/Task", typeof(TaskPanel)).SetActive(false);
+            s.Obj("Canvas/Task/taskAwardPanel", typeof(AwardPanel)).SetActive(false);
+            AwardSlots(s, "Canvas/Task/taskAwardPanel/evenPanel", typeof(EvenPanel), 4);
+            AwardSlots(s, "Canvas/Task/taskAwardPanel/oddPanel", typeof(OddPanel), 5);
+            s.Obj("Canvas/Task/dayToDayPanel", typeof(DayToDayPanel));
+            s.Set("Canvas/Task/dayToDayPanel", "DayToDayPanel.taskInfoPrefab", Prefab("UI/TaskInfo").GetComponent<TaskInfo>()).Set("Canvas/Task/dayToDayPanel", "DayToDayPanel.taskPanel", "Canvas/Task")
+                .Set("Canvas/Task/dayToDayPanel", "DayToDayPanel.awardPanel", "Canvas/Task/taskAwardPanel");
+            foreach (string chests in new[] { "awardButtonList", "awardImageList", "boxList" }) s.Size("Canvas/Task/dayToDayPanel", "DayToDayPanel." + chests, 4);
+            s.Obj("Canvas/Setting", typeof(PlayerSettingPanel)).SetActive(false);
+            s.Set("Canvas/Setting", "PlayerSettingPanel.uiTitle", "Canvas/UITitle");
+            s.Obj("Canvas/Setting/changeHeadPanel", typeof(ChangeBtnClick)).SetActive(false);
+            s.Obj("Canvas/Setting/changeHeadPanel/ChangeHead", typeof(UIChangeHead));
+            s.Obj("Canvas/Setting/changeHeadPanel/ChangeHeadFrame", typeof(UIChangeHeadFrame)).SetActive(false);
+            s.Set("Canvas/Setting/changeHeadPanel", "ChangeBtnClick.playerSettingPanel", "Canvas/Setting");
+            s.Set("Canvas/Setting/changeHeadPanel/ChangeHead", "UIChangeHead.headItemPrefab", Prefab("UI/HeadItem").GetComponent<HeadItem>());
+            s.Set("Canvas/Setting/changeHeadPanel/ChangeHeadFrame", "UIChangeHeadFrame.headItemPrefab", Prefab("UI/HeadFrameItem").GetComponent<HeadFrameItem>());
+            s.Obj("Canvas/Setting/aboutPanel", typeof(UIAbout)).SetActive(false);
+            s.Obj("Canvas/Setting/dataManagerPanel", typeof(DeletePanel), typeof(CollectPanel)).SetActive(false);
+            s.Set("Canvas/Setting/aboutPanel", "UIAbout.dataManagerPanel", "Canvas/Setting/dataManagerPanel");
+            s.Set("Canvas/Setting/dataManagerPanel", "DeletePanel.AboutPanel", "Canvas/Setting/aboutPanel").Set("Canvas/Setting/dataManagerPanel", "CollectPanel.AboutPanel", "Canvas/Setting/aboutPanel");
             s.Set("Canvas/UIManager", "UIManager.panels", new[] { "Canvas/UITitle/mainRoot", "Canvas/Store", "Canvas/Rank", "Canvas/Vitality", "Canvas/Task", "Canvas/Setting" }.Select(p => s[p]).ToArray());
             s.Obj("Canvas/GuideManager", typeof(GuideManager));
             s.Set("Canvas/GuideManager", "GuideManager.effectGuidePrefab", Scenes.Prefab("Effect_Guide"));
@@ -87,7 +107,53 @@ public static class Scenes
         ["Effect_Guide"] = s => s.Obj("Effect_Guide"),
         ["UI/GetGold"] = s => s.Obj("UIGetGold", typeof(UIGetGold)),
         ["UI/GuideDialog"] = s => s.Obj("UIGuideDialog", typeof(UIGuideDialog)),
+        ["UI/TaskInfo"] = s => TaskRow(s),
+        ["Prefabs/Effect/UI/BaoXiang_kelingqu"] = s => s.Obj("BaoXiang_kelingqu"),
+        ["UI/HeadItem"] = s => HeadRow(s, typeof(HeadItem), typeof(HeadInfo)),
+        ["UI/HeadFrameItem"] = s => HeadRow(s, typeof(HeadFrameItem), typeof(HeadFrameInfo)),
     };
+
+    /// <summary>A row of the head picker: four hidden cells, each an Image with a hidden frame.</summary>
+    static void HeadRow(Builder s, Type row, Type cell)
+    {
+        s.Obj(row.Name, row);
+        for (int i = 0; i < 4; i++)
+        {
+            s.Obj(row.Name + "/headInfoList" + i, typeof(Image), cell).SetActive(false);
+            s.Obj(row.Name + "/headInfoList" + i + "/headFrame", typeof(Image)).SetActive(false);
+        }
+        s.Size(row.Name, row.Name + ".headInfoList", 4);
+    }
+
+    /// <summary>A task row: four reward slots, each holding its image and amount text.</summary>
+    static void TaskRow(Builder s)
+    {
+        s.Obj("TaskInfo", typeof(TaskInfo));
+        string[] rewards = { "exp", "act", "gold", "mas" };
+        for (int i = 0; i < 4; i++)
+        {
+            string slot = "TaskInfo/awardPanel" + (i + 1) + "/" + rewards[i];
+            s.Obj(slot + "Image", typeof(Image));
+            s.Obj(slot + "Text", typeof(Text));
+            s.Set("TaskInfo", "TaskInfo." + rewards[i] + "Image", slot + "Image").Set("TaskInfo", "TaskInfo." + rewards[i] + "Text", slot + "Text");
+        }
+        // The row finds its DayToDayPanel when it starts; the prefab's own stays hidden and names the row back.
+        s.Obj("TaskInfo/dayToDayPanel").SetActive(false);
+        s.Obj("TaskInfo/dayToDayPanel", typeof(DayToDayPanel)).GetComponent<DayToDayPanel>().taskInfoPrefab = s["TaskInfo"].GetComponent<TaskInfo>();
+    }
+
+    /// <summary>A reward popup layout: slots award1..n, each holding its image and amount text.</summary>
+    static void AwardSlots(Builder s, string path, Type panel, int n)
+    {
+        s.Obj(path, panel);
+        for (int i = 1; i <= n; i++)
+        {
+            string slot = path + "/award" + i + "/ad" + i;
+            s.Obj(slot + "Image", typeof(Image));
+            s.Obj(slot + "Text", typeof(Text));
+            s.Set(path, panel.Name + ".ad" + i + "Image", slot + "Image").Set(path, panel.Name + ".ad" + i + "Text", slot + "Text");
+        }
+    }
 
     static void Off(Builder s, params string[] paths)
     {

@@ -68,6 +68,8 @@ public class GameLogicManager : Singleton<GameLogicManager>
         }
         else
         {
+            // Held full at the cap so stamina spent later waits a whole period for its first point.
+            PlayerData.Instance.vitRemainTime = PlayerData.Instance.vitRecoveryTime;
             if (Singleton<UIManager>.Instance != null && Singleton<UIManager>.Instance.Countdown.activeSelf)
             {
                 Singleton<UIManager>.Instance.Countdown.gameObject.SetActive(false);

@@ -34,7 +34,7 @@ public class HeadFrameInfo : MonoBehaviour
             // The frame sprite comes from the item's icon field, while the avatar always shows the
             // player's current head icon.
             headFrame.sprite = Resources.Load("UI/ugui/HeadFrame/" + Singleton<DataManager>.Instance.itemDataList.GetData(id).icon, typeof(Sprite)) as Sprite;
-            headIcon.sprite = Resources.Load("UI/ugui/HeadIcon/" + PlayerData.Instance.role_mine.headIcon, typeof(Sprite)) as Sprite;
+            headIcon.sprite = Resources.Load("UI/ugui/HeadIcon/" + Singleton<DataManager>.Instance.itemDataList.GetData(PlayerData.Instance.role_mine.headIcon).icon, typeof(Sprite)) as Sprite;
             // Frames absent from the owner's dictionary are drawn gray to mark them as not owned.
             if (!_changeHeadFrame.headInfoDict.ContainsKey(id))
             {

@@ -12,7 +12,8 @@ namespace GameServer
         public int matchSize = 6;
         int _nextRoomId = 1;
 
-        // Ad settings, sent in the server post as "ad" (ServerManager's field names) and used for the grants.
+        // Ad settings and the About panel's links, sent in the server post as "ad" (ServerManager's field names)
+        // and used for the grants.
         public Dictionary<string, object> ad = new Dictionary<string, object>
         {
             { "s_adIsOpen", true }, { "s_adGameNum", 3 }, { "s_isShowTileAd", true },
@@ -20,6 +21,7 @@ namespace GameServer
             { "s_videoADGoldGameReslutS", 20 }, { "s_videoADGoldGameReslutE", 100 }, { "s_videoADtimeGameResult", 300 },
             { "s_videoADPointResult", 5 }, { "s_videoADCountResult", 600 },
             { "s_videoADPointVitality", 10 }, { "s_videoADCountVitality", 3 }, { "s_videoADtimeVitality", 60 },
+            { "termsServiceUrl", "http://127.0.0.1/terms" }, { "privacyPolicyUrl", "http://127.0.0.1/privacy" }, { "adChoicesUrl", "http://127.0.0.1/adchoices" },
         };
 
         void EnterLobby(Session s, C2SEnterLobby m)
@@ -46,6 +48,7 @@ namespace GameServer
                 s.lobby = null;
                 UpdateVitality(role);
                 SetVitality(role, role.vitality - gameConsumeVit);
+                CountTask(role, k_task_play);
                 S2CBattleBegin begin = new S2CBattleBegin
                 {
                     roomID = _nextRoomId++, pos = 0, roomPersonCount = 1, randomSeed = new System.Random().Next(1, 100000),

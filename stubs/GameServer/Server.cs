@@ -48,7 +48,7 @@ namespace GameServer
         public int nextGotVit = 10;
 
         // What a new role owns and wears.
-        public string[] newRoleItems = { "role_1", "head_1", "frame_0" };
+        public string[] newRoleItems = { "role_1", "head_1", "head_3", "frame_0", "frame_2" };
 
         public Dictionary<string, Account> accounts = new Dictionary<string, Account>();
         public Dictionary<int, Role> roles = new Dictionary<int, Role>();

@@ -90,6 +90,10 @@ namespace GameServer
                 case ProtocolCommand.protobuf_LeaveLobby: LeaveLobby(s); break;
                 case ProtocolCommand.protobuf_GetCurrentRank: GetCurrentRank(s, Read<C2SGetCurrentRank>(body)); break;
                 case ProtocolCommand.protobuf_UnityADFinish: UnityADFinish(s, Read<C2SSeeUnityAdFinish>(body)); break;
+                case ProtocolCommand.protobuf_GetVitality: GetVitality(s); break;
+                case ProtocolCommand.protobuf_UnityAD: UnityAD(s, Read<C2SSeeUnityAd>(body)); break;
+                case ProtocolCommand.protobuf_TaskInfo: GetTaskInfo(s, Read<C2STaskInfo>(body)); break;
+                case ProtocolCommand.protobuf_GetReward: GetReward(s, Read<C2SGetReward>(body)); break;
                 default: Log("<- " + Name(command) + " (" + (int)command + "): no handler, ignored"); break;
             }
         }

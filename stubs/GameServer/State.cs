@@ -35,6 +35,9 @@ namespace GameServer
         public int winNum, gameSumNum, killNum, deadNum;
         // Place on the boards: today's wins, today's kills, week's wins, week's kills (0 not placed).
         public int[] rank = new int[4];
+        // Daily tasks by id (progress; state 0 in progress, 1 claimable, 2 claimed) and the activity chests opened.
+        public Dictionary<int, ProtoCode.TaskInfo> tasks = new Dictionary<int, ProtoCode.TaskInfo>();
+        public List<int> boxIDs = new List<int>();
 
         public int roleID
         {

@@ -59,6 +59,8 @@ namespace UnityEngine.UI
     {
         public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite;
+        Sprite _overrideSprite;
+        public Sprite overrideSprite { get => _overrideSprite ?? sprite; set => _overrideSprite = value; }
         public Type type;
         public float fillAmount = 1f;
         public void SetNativeSize() { }
