@@ -49,7 +49,7 @@ public static class GameHost
                 case "frames": Frames(int.Parse(arg)); break;
                 case "wait": Wait(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture)); break;
                 case "show": Console.WriteLine(Show()); break;
-                case "call": Call(arg); Frames(1); break;
+                case "call": Print(Call(arg)); Frames(1); break;
                 case "type": TypeText(arg); Frames(1); break;
                 case "scene": SceneManager.LoadScene(arg); Frames(1); break;
                 case "quit": return false;
@@ -96,6 +96,12 @@ public static class GameHost
         object target = m.IsStatic ? null : typeof(Component).IsAssignableFrom(t) ? Active(t) : t.GetProperty("Instance").GetValue(null);
         object[] values = m.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
         return m.Invoke(target, values);
+    }
+
+    /// <summary>What a called method returns, when it is a text or a number.</summary>
+    static void Print(object result)
+    {
+        if (result is string || result is ValueType) Console.WriteLine("= " + result);
     }
 
     /// <summary>A pointer event is typed as its drag delta "dx,dy".</summary>

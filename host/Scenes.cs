@@ -15,7 +15,8 @@ public static class Scenes
         ["GameLaunch"] = s =>
         {
             s.Obj("GameLauncher", typeof(GameLauncher), typeof(AnalyticsWrapper), typeof(DataManager), typeof(HotManager),
-                typeof(MessageCenter), typeof(HttpManager), typeof(GameLogicManager), typeof(PhotonManager), typeof(MopubADManager));
+                typeof(MessageCenter), typeof(HttpManager), typeof(GameLogicManager), typeof(PhotonManager), typeof(MopubADManager),
+                typeof(DebugManager), typeof(net.evtanex.FPSCounter.FramerateCounter), typeof(net.evtanex.AutoQualityChooser.AutoQualityChooser));
             s.Obj("GameLauncher/TimerManager", typeof(TimerManager));
             s.Obj("GameLauncher/UIMessageBox", typeof(UIMessageBox));
             Off(s, "GameLauncher/UIMessageBox/loading", "GameLauncher/UIMessageBox/okDialog");
@@ -32,6 +33,9 @@ public static class Scenes
             s.Obj("EventSystem", typeof(EventSystem));
             s.Obj("Canvas/UIWelcome", typeof(UIWelcome), typeof(ShareSDK));
             s.Obj("Canvas/UILogin", typeof(UILogin)).SetActive(false);
+            s.Obj("Canvas/UILogin/accountPlaceHolder", typeof(Text), typeof(UGUILocalize)).GetComponent<Text>().text = "Please input email";
+            s.Obj("Canvas/UILogin/passwordPlaceHolder", typeof(Text), typeof(EldaTec.UILocalize));
+            s.Set("Canvas/UILogin/passwordPlaceHolder", "UILocalize.key", "At lease 6 characters");
             s.Obj("Canvas/UIRegistAccount", typeof(UIRegistAccount)).SetActive(false);
             s.Obj("Canvas/UISelectRole", typeof(UISelectRole)).SetActive(false);
             s.Obj("Canvas/UINotice", typeof(UINotice)).SetActive(false);
@@ -97,7 +101,7 @@ public static class Scenes
             s.Set("Canvas/GuideManager", "GuideManager.effectGuidePrefab", Scenes.Prefab("Effect_Guide"));
             s.Set("Canvas/UIManager", "UIManager.guideManager", "Canvas/GuideManager");
         },
-        ["Map"] = s => { },
+        ["Map"] = s => MapScene(s),
     };
 
     public static readonly Dictionary<string, Action<Builder>> prefabs = new Dictionary<string, Action<Builder>>
@@ -106,6 +110,34 @@ public static class Scenes
         ["Prefabs/GuideMask"] = s => s.Obj("GuideMask", typeof(Image)),
         ["Effect_Guide"] = s => s.Obj("Effect_Guide"),
         ["UI/GetGold"] = s => s.Obj("UIGetGold", typeof(UIGetGold)),
+        ["Prefabs/Role/PlayerRole"] = s =>
+        {
+            s.Obj("PlayerRole", typeof(PlayerActor), typeof(PhotonView), typeof(CharacterController));
+            RoleParts(s, "PlayerRole", "PlayerActor");
+            s.Obj("PlayerRole/skillAssist", typeof(SkillAssist));
+        },
+        ["Prefabs/Role/AIRole"] = s =>
+        {
+            s.Obj("AIRole", typeof(AIActor), typeof(CharacterController));
+            RoleParts(s, "AIRole", "AIActor");
+            s.Obj("AIRole/agent", typeof(UnityEngine.AI.NavMeshAgent));
+            s.Set("AIRole", "AIActor.agentObj", "AIRole/agent");
+        },
+        ["Prefabs/Icon/Goods"] = s => s.Obj("Goods", typeof(MapCell), typeof(BoxCollider)).GetComponent<BoxCollider>().isTrigger = true,
+        ["Prefabs/UISkillButton"] = s => SkillButton(s, "UISkillButton", 0),
+        ["Prefabs/UISkillButtonArmor"] = s => SkillButton(s, "UISkillButtonArmor", 3),
+        ["Prefabs/KillInfo"] = s =>
+        {
+            // A kill line fades for 3 s, then the oldest line goes.
+            TweenAlpha fade = s.Obj("KillInfo", typeof(Text), typeof(TweenAlpha)).GetComponent<TweenAlpha>();
+            fade.to = 0;
+            fade.duration = 3;
+            fade.onFinished = () => GameMain.Instance.HideKillInfo();
+        },
+        [Const.prefab_bullet] = s => s.Obj("Bullet", typeof(GunBullet), typeof(SphereCollider)).GetComponent<SphereCollider>().isTrigger = true,
+        [Const.prefab_fist] = s => s.Obj("Fist", typeof(Bullet), typeof(SphereCollider)).GetComponent<SphereCollider>().isTrigger = true,
+        ["Prefabs/Effect/Infrared"] = s => s.Obj("Infrared", typeof(Infrared)),
+        ["Prefabs/Effect/Hit"] = s => s.Obj("Hit"),
         ["UI/GuideDialog"] = s => s.Obj("UIGuideDialog", typeof(UIGuideDialog)),
         ["UI/TaskInfo"] = s => TaskRow(s),
         ["Prefabs/Effect/UI/BaoXiang_kelingqu"] = s => s.Obj("BaoXiang_kelingqu"),
@@ -153,6 +185,88 @@ public static class Scenes
             s.Obj(slot + "Text", typeof(Text));
             s.Set(path, panel.Name + ".ad" + i + "Image", slot + "Image").Set(path, panel.Name + ".ad" + i + "Text", slot + "Text");
         }
+    }
+
+    /// <summary>
+    /// The battle map: 8 spawn points, 8 grass points and 12 item points around the first ring's centre (200, 200),
+    /// the HUD and skill bar under GameMain/UI/Canvas, the managers and the main camera.
+    /// </summary>
+    static void MapScene(Builder s)
+    {
+        s.Obj("EventSystem", typeof(EventSystem));
+        s.Obj("Main Camera", typeof(Camera), typeof(CameraFollow), typeof(CameraShakeEffect), typeof(CameraStretch)).tag = "MainCamera";
+        s.Obj("SoundManager", typeof(SoundManager));
+        s.Obj("PoisonRingManager", typeof(PoisonRingManager));
+        s.Obj("SkillManager", typeof(SkillManager));
+        s.Set("SkillManager", "SkillManager.effectInfrared", Prefab("Prefabs/Effect/Infrared")).Set("SkillManager", "SkillManager.effectHit", Prefab("Prefabs/Effect/Hit"))
+            .Set("SkillManager", "SkillManager.bulletPrefab", Prefab(Const.prefab_bullet)).Set("SkillManager", "SkillManager.fistPrefab", Prefab(Const.prefab_fist));
+        s.Obj("GameMain", typeof(GameMain), typeof(PhotonView));
+        for (int i = 0; i < 8; i++)
+        {
+            float a = i * Mathf.PI / 4;
+            s.Obj("GameMain/playerPosRoot/pos" + i, typeof(PlayerBirthInfo)).transform.localPosition = new Vector3(200 + 80 * Mathf.Cos(a), 15.05f, 200 + 80 * Mathf.Sin(a));
+            s.Obj("GameMain/aiPlayerPosRoot/grass" + i, typeof(PlayerBirthInfo)).transform.localPosition = new Vector3(200 + 40 * Mathf.Cos(a + 0.4f), 15.05f, 200 + 40 * Mathf.Sin(a + 0.4f));
+        }
+        for (int i = 0; i < 12; i++)
+        {
+            float a = i * Mathf.PI / 6;
+            s.Obj("GameMain/itemPosRoot/item" + i, typeof(ItemPosInfo)).transform.localPosition = new Vector3(200 + 60 * Mathf.Cos(a), 15.23f, 200 + 60 * Mathf.Sin(a));
+        }
+        s.Obj("GameMain/guideItemInfo", typeof(GuideItemInfo)).transform.localPosition = new Vector3(205, 15.23f, 200);
+        s.Set("GameMain/guideItemInfo", "GuideItemInfo.refreshID", EnumRefreshID.Guide);
+        string canvas = "GameMain/UI/Canvas", info = canvas + "/GameInfo";
+        s.Obj(canvas + "/Joystick/Joystick", typeof(Joystick));
+        s.Obj(info + "/SkillInfo", typeof(UISkillInfo));
+        for (int i = 0; i < 7; i++)
+        {
+            s.Obj(info + "/SkillInfo/Skill" + i).transform.localPosition = new Vector3(300 + 110 * (i % 4), -250 + 110 * (i / 4), 0);
+        }
+        s.Set(info + "/SkillInfo", "UISkillInfo.iconList", Enumerable.Range(0, 7).Select(i => s[info + "/SkillInfo/Skill" + i]).ToList());
+        foreach (string text in new[] { "playerNumText", "aliveNumText", "killNumText", "pingLabelText" })
+        {
+            s.Obj(info + "/" + text, typeof(Text));
+            s.Set("GameMain", "GameMain." + text, info + "/" + text);
+        }
+        s[info + "/killNumText"].GetComponent<Text>().text = "0";
+        s.Obj(info + "/pingIcon", typeof(Image));
+        s.Obj(canvas + "/killTipsRoot");
+        s.Obj(canvas + "/cancelSkill", typeof(Image));
+        s.Obj(canvas + "/cureInfo", typeof(CureInfo));
+        s.Obj(canvas + "/netReconnected").SetActive(false);
+        s.Obj(canvas + "/netReconnected/netReconnectedText", typeof(Text));
+        s.Obj(canvas + "/roomInfo/roomNoText", typeof(Text));
+        s.Obj(canvas + "/UIGameResult", typeof(UIGameResult)).SetActive(false);
+        s.Set("GameMain", "GameMain.uiCanvas", canvas).Set("GameMain", "GameMain.uiSkillInfo", info + "/SkillInfo").Set("GameMain", "GameMain.pingIcon", info + "/pingIcon")
+            .Set("GameMain", "GameMain.killTipsRoot", canvas + "/killTipsRoot").Set("GameMain", "GameMain.cancelSkill", canvas + "/cancelSkill")
+            .Set("GameMain", "GameMain.cureInfo", canvas + "/cureInfo").Set("GameMain", "GameMain.netReconnected", canvas + "/netReconnected")
+            .Set("GameMain", "GameMain.netReconnectedText", canvas + "/netReconnected/netReconnectedText").Set("GameMain", "GameMain.roomInfo", canvas + "/roomInfo")
+            .Set("GameMain", "GameMain.roomNoText", canvas + "/roomInfo/roomNoText").Set("GameMain", "GameMain.uiGameResult", canvas + "/UIGameResult")
+            .Set("GameMain", "GameMain.killInfoPrefab", Prefab("Prefabs/KillInfo"));
+    }
+
+    /// <summary>A role's parts: its controller on the root (2 high, on its feet), the actor with its muzzle, and the name and hp above it.</summary>
+    static void RoleParts(Builder s, string root, string type)
+    {
+        s.Set(root, type + ".myTransform", root).Set(root, type + ".ac", root).Set(root, "CharacterController.center", new Vector3(0, 1, 0));
+        s.Obj(root + "/actor", typeof(Actor));
+        s.Obj(root + "/actor/muzzle").transform.localPosition = new Vector3(0, 1, 0.8f);
+        s.Set(root + "/actor", "Actor.myTransform", root + "/actor");
+        s.Obj(root + "/roleInfo", typeof(RoleInfo));
+    }
+
+    /// <summary>A skill bar button: the button on its image, the skill joystick, and hidden armour level marks.</summary>
+    static void SkillButton(Builder s, string root, int armorLevels)
+    {
+        s.Obj(root, typeof(UISkillButton));
+        s.Obj(root + "/btnSkill", typeof(Image), typeof(Button));
+        s.Set(root + "/btnSkill", "Button.targetGraphic", root + "/btnSkill");
+        s.Obj(root + "/joystick", typeof(Joystick));
+        s.Set(root + "/joystick", "Joystick.joystickType", EnumJoystickType.Skill);
+        for (int i = 0; i < armorLevels; i++)
+        {
+            s.Obj(root + "/armorLevel" + i, typeof(Image)).SetActive(false);
+        }
+        s.Size(root, "UISkillButton.armorLevel", armorLevels);
     }
 
     static void Off(Builder s, params string[] paths)

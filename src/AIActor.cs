@@ -274,9 +274,7 @@ public class AIActor : Role
                     {
                         EncryptInt ps = new EncryptInt(0);
                         roleInfo.RefeshHp((roleData.propDict[RolePropKey.Hp] < ps ? ps : roleData.propDict[RolePropKey.Hp]));
-                        // Unlike AIRefreshHp from HurtLogic, this sends the remaining HP, clamped
-                        // at zero, even though the receiver subtracts the value it is given.
-                        GameMain.Instance.localPlayerActor.AIRefreshHp(roleData.id, (int)(roleData.propDict[RolePropKey.Hp] < ps ? ps : roleData.propDict[RolePropKey.Hp]));
+                        GameMain.Instance.localPlayerActor.AIRefreshHp(roleData.id, Singleton<PoisonRingManager>.Instance.bigRingInfoData.hurtValue);
                     }
                 }
             }
@@ -291,7 +289,6 @@ public class AIActor : Role
         isStartAI = true;
         isCheckPoison = true;
         prvPos = myTransform.position;
-        InitWeaponData();
         InitIdel();
     }
 

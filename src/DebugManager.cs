@@ -4,6 +4,7 @@ using System.Text;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using FpsCounter = net.evtanex.FPSCounter.FramerateCounter;
 
 public class DebugManager : Singleton<DebugManager>
 {
@@ -42,6 +43,7 @@ public class DebugManager : Singleton<DebugManager>
     void Awake()
     {
         DontDestroyOnLoad(gameObject);
+        Application.RegisterLogCallback(LogHandler);
     }
 
     public void SendLogToServer()
@@ -106,7 +108,8 @@ public class DebugManager : Singleton<DebugManager>
         {
             get
             {
-                if (_instance == null)
+                // A handler disposed with an earlier DebugManager is made afresh.
+                if (_instance == null || _instance._memStream == null)
                 {
                     _instance = new FileHandler();
                 }

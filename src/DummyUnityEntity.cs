@@ -1,4 +1,3 @@
-using InJoy.AssetBundles;
 using InJoy.AssetBundleSystem;
 using UnityEngine;
 

@@ -7,5 +7,6 @@ public enum EnumRoleAction
     ATK_SNIPER_START = 4,
     FORWARD = 5,
     BACKWARD = 6,
+    ATTACK = 7,
     CURE = 20,
 }

@@ -1,5 +1,4 @@
 using EldaTec;
-using DG.Tweening;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -1056,7 +1055,6 @@ public class GameMain : Photon.MonoBehaviour
     /// </summary>
     public void RefreshHp(int id, int skillID, int hp, string hitSTR, bool isHit = false)
     {
-        hp = 0;
         if (localPlayerActor.roleData.id == id)
         {
             if (isHit)
@@ -1719,7 +1717,7 @@ public class GameMain : Photon.MonoBehaviour
     {
         if (grassPosSlots.Count > 0)
         {
-            var rand = UnityEngine.Random.Range(0, grassPosSlots.Count - 1);
+            var rand = UnityEngine.Random.Range(0, grassPosSlots.Count);
             return grassPosSlots[rand].transform.position;
         }
         else

@@ -14,6 +14,8 @@ public class PhotonManager : MonoBehaviour
     EnumPhotonState _curPhotonState = EnumPhotonState.Disconnected;
     // Set by the first Connect: from then on a dropped connection is made again.
     bool _isKeepConnected;
+    // Set when the connection drops during a match, until the match has it back.
+    bool _isDroppedInGame;
 
     public EnumPhotonState curPhotonState
     {
@@ -67,6 +69,22 @@ public class PhotonManager : MonoBehaviour
     void OnConnectedToMaster()
     {
         curPhotonState = EnumPhotonState.Master;
+        // A match left while the connection was down is over.
+        _isDroppedInGame = _isDroppedInGame && GameMain.Instance != null;
+        if (_isDroppedInGame)
+        {
+            if (PlayerData.Instance.isAIModel)
+            {
+                // A match against bots goes on without Photon.
+                _isDroppedInGame = false;
+                curPhotonState = EnumPhotonState.Game;
+                GameMain.Instance.HideNetReconnected();
+                return;
+            }
+            // Back into the match's room; OnJoinedRoom makes the player again.
+            PhotonNetwork.JoinOrCreateRoom(PlayerData.Instance.roomName, new RoomOptions { MaxPlayers = (byte)PlayerData.Instance.roomPlayerCount }, TypedLobby.Default);
+            return;
+        }
         PhotonNetwork.JoinLobby();
     }
 
@@ -78,10 +96,23 @@ public class PhotonManager : MonoBehaviour
     void OnJoinedRoom()
     {
         curPhotonState = EnumPhotonState.Room;
+        if (_isDroppedInGame && GameMain.Instance != null)
+        {
+            _isDroppedInGame = false;
+            curPhotonState = EnumPhotonState.Game;
+            GameMain.Instance.DroppedReConnect();
+            GameMain.Instance.HideNetReconnected();
+        }
     }
 
     void OnDisconnectedFromPhoton()
     {
+        // During a match the network banner shows until the connection is back.
+        if (curPhotonState == EnumPhotonState.Game && GameMain.Instance != null)
+        {
+            _isDroppedInGame = true;
+            GameMain.Instance.ShowNetReconnected();
+        }
         curPhotonState = EnumPhotonState.Disconnected;
         if (_isKeepConnected)
         {

@@ -160,14 +160,14 @@ public class RobotCreateList : AssetData<RobotCreateData>
 	{
 		Hashtable hashtable = go as Hashtable;
 
-        // kd and death are not read here, so they stay 0 for every row and only rows with death 0
-        // can match.
         RobotCreateData data = new RobotCreateData
         {
             id = (int)hashtable["id"],
             winNum = (int)hashtable["winNum"],
             gameSumNum = (int)hashtable["sumNum"],
-            robotTypeID = hashtable["robotTypeID"] as string
+            robotTypeID = hashtable["robotTypeID"] as string,
+            kd = (int)hashtable["kd"],
+            death = (int)hashtable["death"]
         };
 
         return data;

@@ -1,8 +1,5 @@
 using UnityEngine;
-using EvroLio.AnimCollision;
 using System.Collections.Generic;
-using EvroLio.AssetBundles.Downloaders;
-using EvroLio.AssetBundles;
 using EvroLio.RuntimeDataProtection;
 
 public class Role : Photon.PunBehaviour

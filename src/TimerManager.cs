@@ -48,9 +48,7 @@ public class TimerManager : Singleton<TimerManager>
             }
 
             _seconds += deltaTime;
-            // Uses greater than, so a minute fires after 61 counted seconds and an hour after 61
-            // minutes.
-            if (_seconds > 60)
+            if (_seconds >= 60)
             {
                 _seconds -= 60;
                 if (null != OnTimerByMinute)
@@ -58,7 +56,7 @@ public class TimerManager : Singleton<TimerManager>
                     OnTimerByMinute();
                 }
                 _minutes++;
-                if (_minutes > 60)
+                if (_minutes >= 60)
                 {
                     _minutes -= 60;
                     if (null != OnTimerByHour)

@@ -139,8 +139,7 @@ public static class Utils
     }
 
     /// <summary>
-    /// Only minutes and seconds are returned; the hour string is computed but unused. Hours split
-    /// off only when minutes exceed 60, so 3660 s gives "01:00", while 3600 s gives "60:00".
+    /// "mm:ss", with "hh:" in front from one hour on: 3660 s gives "01:01:00".
     /// </summary>
     public static string GetTimeStr(int time)
     {
@@ -151,7 +150,7 @@ public static class Utils
         int m = time / 60;
         int h = 0;
 
-        if (m > 60)
+        if (m >= 60)
         {
             h = m / 60;
             m = m % 60;
@@ -185,7 +184,7 @@ public static class Utils
         }
 
 
-        return strMin + ":" + strS;
+        return (h > 0 ? strHour + ":" : string.Empty) + strMin + ":" + strS;
     }
 
     public static string GetTimeVar()

@@ -165,7 +165,9 @@ public static class TranslationOp
 
         StringBuilder urlsb = new StringBuilder();
 
-        urlsb.Append("http://api.fanyi.baidu.com/api/trans/vip/translate?q=");
+        // GAME_TRANSLATE_URL points the service at another address (a stand-in on this machine).
+        urlsb.Append(Environment.GetEnvironmentVariable("GAME_TRANSLATE_URL") ?? "http://api.fanyi.baidu.com/api/trans/vip/translate");
+        urlsb.Append("?q=");
         urlsb.Append(WWW.EscapeURL(q));
         urlsb.Append("&from=");
         urlsb.Append(sFrome);

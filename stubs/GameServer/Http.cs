@@ -1,4 +1,4 @@
-// Stand-in for the game's server: the HTTP side, login/register (POST .../1) and the server post (GET .../serverpost).
+// Stand-in for the game's server: the HTTP side, login/register (POST .../1), the server post (GET .../serverpost), and the routes to Services.cs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -82,6 +82,18 @@ namespace GameServer
                 };
                 JsonSerializerOptions options = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
                 Write(context.Response, "application/json; charset=utf-8", Encoding.UTF8.GetBytes(JsonSerializer.Serialize(post, options)));
+            }
+            else if (request.HttpMethod == "POST" && last == "log")
+            {
+                TakeLog(request);
+            }
+            else if (request.HttpMethod == "GET" && segments.Length > 1 && segments[segments.Length - 2] == "live")
+            {
+                Write(context.Response, "application/octet-stream", HotBundle(last));
+            }
+            else if (request.HttpMethod == "GET" && last == "translate")
+            {
+                Write(context.Response, "application/json; charset=utf-8", Translate(request));
             }
             else
             {

@@ -1,4 +1,4 @@
-// Stand-in for the game's server: the command line, `dotnet run --project stubs/GameServer [-- --port N --force-update N --notice "TITLE|CONTENT"]`.
+// Stand-in for the game's server: the command line, `dotnet run --project stubs/GameServer [-- --port N --force-update N --notice "TITLE|CONTENT" --hot-data DIR]`.
 using System;
 using System.Threading;
 
@@ -11,6 +11,7 @@ namespace GameServer
             int port = 8421;
             int forceUpdate = 0;
             string notice = null;
+            string hotData = null;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 switch (args[i])
@@ -18,11 +19,13 @@ namespace GameServer
                     case "--port": port = int.Parse(args[i + 1]); break;
                     case "--force-update": forceUpdate = int.Parse(args[i + 1]); break;
                     case "--notice": notice = args[i + 1]; break;
+                    case "--hot-data": hotData = args[i + 1]; break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return;
                 }
             }
             Server server = new Server(port);
             server.needForceUpdate = forceUpdate;
+            server.hotDataDir = hotData;
             if (notice != null)
             {
                 int bar = notice.IndexOf('|');

@@ -171,11 +171,17 @@ public static class PhotonNetwork
             Debug.LogError("[Photon] Instantiate: no prefab in Resources at " + prefabName);
             return null;
         }
-        GameObject go = Object.Instantiate(prefab, position, rotation);
-        foreach (PhotonView view in go.GetComponentsInChildren<PhotonView>(true))
+        // As PUN does, the prefab's views carry the new ids while it is copied, so the copy's Awake sees them.
+        // The local player is player 1, whose view ids start at 1001.
+        PhotonView[] views = prefab.GetComponentsInChildren<PhotonView>(true);
+        foreach (PhotonView view in views)
         {
-            // The local player is player 1, whose view ids start at 1001.
             view.viewID = 1000 + (++s_lastViewId);
+        }
+        GameObject go = Object.Instantiate(prefab, position, rotation);
+        foreach (PhotonView view in views)
+        {
+            view.viewID = 0;
         }
         return go;
     }

@@ -240,10 +240,13 @@ namespace UnityEngine
                 {
                     if (skipFields.Contains(f.Name) || f.IsInitOnly && !engineType) continue;
                     bool serialized = f.IsPublic || f.IsDefined(typeof(SerializeField)) || all || t.Assembly == typeof(Engine).Assembly;
-                    if (!serialized || f.IsNotSerialized) continue;
+                    if (!serialized || f.IsNotSerialized || !engineType && Unserialized(f.FieldType)) continue;
                     f.SetValue(dst, Remap(f.GetValue(src), map));
                 }
         }
+
+        // Unity serializes no dictionary, set or queue: a copy keeps its own, as its field initializer made it.
+        static bool Unserialized(Type t) => t.IsGenericType && t.GetGenericTypeDefinition() != typeof(List<>) && !typeof(Delegate).IsAssignableFrom(t);
 
         static object Remap(object v, Dictionary<object, object> map)
         {

@@ -188,7 +188,9 @@ namespace UnityEngine
     public class Texture2D : Texture { public Texture2D() { } public Texture2D(int w, int h) { width = w; height = h; } }
     public class Sprite : Object { public Texture2D texture = new Texture2D(); public Rect rect = new Rect(0, 0, 1, 1); }
     public class Material : Object { public Color color = Color.white; public Texture mainTexture; public int renderQueue = 2000; }
+    public class Shader : Object { }
     public class Renderer : Component { public Material material = new Material(); public bool enabled = true; }
+    public class ParticleSystem : Component { public float emissionRate = 10f; public float startSize = 1f; }
     public class AudioClip : Object { public float length = 1f; }
     public class Font : Object { }
 
@@ -269,7 +271,7 @@ namespace UnityEngine
             }
             else
             {
-                Debug.Log("[WWW] " + (postData == null ? "GET " : "POST ") + url);
+                Debug.output?.Invoke(LogType.Log, "[WWW] " + (postData == null ? "GET " : "POST ") + url); // printed only: Unity's WWW raises no log callback
                 task = Request(url, postData, headers);
             }
         }

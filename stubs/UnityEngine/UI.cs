@@ -62,7 +62,8 @@ namespace UnityEngine.UI
         Sprite _overrideSprite;
         public Sprite overrideSprite { get => _overrideSprite ?? sprite; set => _overrideSprite = value; }
         public Type type;
-        public float fillAmount = 1f;
+        float m_FillAmount = 1f;
+        public float fillAmount { get => m_FillAmount; set => m_FillAmount = Mathf.Clamp01(value); }
         public void SetNativeSize() { }
     }
 
@@ -72,6 +73,7 @@ namespace UnityEngine.UI
     {
         public bool interactable = true;
         public Graphic targetGraphic;
+        public Image image { get => targetGraphic as Image; set => targetGraphic = value; }
         public bool IsInteractable() => interactable;
     }
 

@@ -1,0 +1,9 @@
+public enum EnumAIAction
+{
+    Idel,
+    MoveGrass,
+    SearchRole,
+    Roll,
+    MoveSafeZone,
+    Attack,
+}

@@ -1,0 +1,5 @@
+public enum EnumAttackDir
+{
+    None,
+    Joystick,
+}

@@ -1,0 +1,5 @@
+public enum EnumJoystickType
+{
+    Move,
+    Skill,
+}

@@ -1,0 +1,5 @@
+public enum EnumLoadItemType
+{
+    Cure,
+    Box,
+}

@@ -1,0 +1,5 @@
+public enum RoleSex
+{
+    Man,
+    Woman,
+}

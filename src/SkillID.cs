@@ -1,0 +1,5 @@
+public enum SkillID
+{
+    BAZOOKA = 3005,
+    SHOTGUN = 3006,
+}
