@@ -87,30 +87,36 @@ public static class GameHost
     {
         string[] parts = spec.Split(' ');
         int dot = parts[0].LastIndexOf('.');
-        Type t = GameType(parts[0].Substring(0, dot));
+        // Type#N: the Nth active object of that type (e.g. Joystick#1, the first skill button's stick).
+        string[] typeName = parts[0].Substring(0, dot).Split('#');
+        Type t = GameType(typeName[0]);
         string name = parts[0].Substring(dot + 1);
         string[] args = parts.Skip(1).ToArray();
         MethodInfo m = t.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
             .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length)
             ?? throw new ArgumentException("no method " + parts[0]);
-        object target = m.IsStatic ? null : typeof(Component).IsAssignableFrom(t) ? Active(t) : t.GetProperty("Instance").GetValue(null);
-        object[] values = m.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
+        object target = m.IsStatic ? null : !typeof(Component).IsAssignableFrom(t) ? t.GetProperty("Instance").GetValue(null)
+            : typeName.Length > 1 ? UnityEngine.Object.FindObjectsOfType(t)[int.Parse(typeName[1])] : Active(t);
+        object[] values = m.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType, target as Component)).ToArray();
         return m.Invoke(target, values);
     }
 
-    /// <summary>What a called method returns, when it is a text or a number.</summary>
+    /// <summary>What a called method returns, when it is a text or a number; for a transform, where it is.</summary>
     static void Print(object result)
     {
         if (result is string || result is ValueType) Console.WriteLine("= " + result);
+        if (result is Transform t) Console.WriteLine("= " + t.position);
     }
 
-    /// <summary>A pointer event is typed as its drag delta "dx,dy".</summary>
-    static object Convert(string s, Type t)
+    /// <summary>A pointer event is typed as its drag delta "dx,dy"; the pointer is that far from the target object on the screen.</summary>
+    static object Convert(string s, Type t, Component target = null)
     {
         if (t == typeof(UnityEngine.EventSystems.PointerEventData))
         {
             float[] d = s.Split(',').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
-            return new UnityEngine.EventSystems.PointerEventData { delta = new Vector2(d[0], d[1]) };
+            Vector3 at = target != null ? target.transform.position : Vector3.zero;
+            Vector2 position = new Vector2(Screen.width / 2f + at.x + d[0], Screen.height / 2f + at.y + d[1]);
+            return new UnityEngine.EventSystems.PointerEventData { delta = new Vector2(d[0], d[1]), position = position };
         }
         return t.IsEnum ? Enum.Parse(t, s) : System.Convert.ChangeType(s, t, System.Globalization.CultureInfo.InvariantCulture);
     }

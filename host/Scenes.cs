@@ -109,6 +109,15 @@ public static class Scenes
         ["Prefabs/Role/ShowRole"] = s => s.Obj("ShowRole", typeof(PlayerPreview)),
         ["Prefabs/GuideMask"] = s => s.Obj("GuideMask", typeof(Image)),
         ["Effect_Guide"] = s => s.Obj("Effect_Guide"),
+        ["Prefabs/UIGuideInMap"] = s =>
+        {
+            s.Obj("UIGuideInMap", typeof(UIGuideInMap));
+            s.Obj("UIGuideInMap/guideStep1", typeof(UIGuideInMapStep1));
+            s.Obj("UIGuideInMap/guideStep1/continueText", typeof(Text)).GetComponent<Text>().text = "Tap to continue";
+            s.Obj("UIGuideInMap/guideStep2", typeof(UIGuideInMapStep2)).SetActive(false);
+            s.Obj("UIGuideInMap/guideStep2/handLeftEffect").SetActive(false);
+            s.Obj("UIGuideInMap/guideStep2/handRightEffect").SetActive(false);
+        },
         ["UI/GetGold"] = s => s.Obj("UIGetGold", typeof(UIGetGold)),
         ["Prefabs/Role/PlayerRole"] = s =>
         {
@@ -213,6 +222,11 @@ public static class Scenes
             s.Obj("GameMain/itemPosRoot/item" + i, typeof(ItemPosInfo)).transform.localPosition = new Vector3(200 + 60 * Mathf.Cos(a), 15.23f, 200 + 60 * Mathf.Sin(a));
         }
         s.Obj("GameMain/guideItemInfo", typeof(GuideItemInfo)).transform.localPosition = new Vector3(205, 15.23f, 200);
+        // A wall across the way, 10 north of the ring's centre.
+        BoxCollider wall = s.Obj("Wall", typeof(Wall), typeof(BoxCollider)).GetComponent<BoxCollider>();
+        wall.transform.localPosition = new Vector3(200, 16.05f, 210);
+        wall.size = new Vector3(8, 4, 1);
+        wall.isTrigger = true;
         s.Set("GameMain/guideItemInfo", "GuideItemInfo.refreshID", EnumRefreshID.Guide);
         string canvas = "GameMain/UI/Canvas", info = canvas + "/GameInfo";
         s.Obj(canvas + "/Joystick/Joystick", typeof(Joystick));
@@ -236,6 +250,12 @@ public static class Scenes
         s.Obj(canvas + "/netReconnected/netReconnectedText", typeof(Text));
         s.Obj(canvas + "/roomInfo/roomNoText", typeof(Text));
         s.Obj(canvas + "/UIGameResult", typeof(UIGameResult)).SetActive(false);
+        s.Obj(canvas + "/UIGameResult/gameResultInfoItem", typeof(GameResultRankInfoItem)).SetActive(false);
+        s.Obj(canvas + "/UIGameResult/btnRestart", typeof(Button));
+        s.Obj(canvas + "/GuideManager", typeof(GuideManager));
+        s.Set(canvas + "/GuideManager", "GuideManager.effectGuidePrefab", Prefab("Effect_Guide")).Set("GameMain", "GameMain.guideManager", canvas + "/GuideManager");
+        s.Obj("GameMain/guidePlayerBirthInfo", typeof(PlayerBirthInfo)).transform.localPosition = new Vector3(200, 15.05f, 190);
+        s.Obj("GameMain/guideAIBirthInfo", typeof(PlayerBirthInfo)).transform.localPosition = new Vector3(200, 15.05f, 215);
         s.Set("GameMain", "GameMain.uiCanvas", canvas).Set("GameMain", "GameMain.uiSkillInfo", info + "/SkillInfo").Set("GameMain", "GameMain.pingIcon", info + "/pingIcon")
             .Set("GameMain", "GameMain.killTipsRoot", canvas + "/killTipsRoot").Set("GameMain", "GameMain.cancelSkill", canvas + "/cancelSkill")
             .Set("GameMain", "GameMain.cureInfo", canvas + "/cureInfo").Set("GameMain", "GameMain.netReconnected", canvas + "/netReconnected")

@@ -31,6 +31,12 @@ public class AIActor : Role
     private float _poisonTime;//计算是否在毒圈时间
     public Transform myTransform;//本transform
     public RobotTypeData robotTypeData;//机器人类型
+    // A bot the ring made brave stays so on its own; robotTypeData is the table row every bot of its type shares.
+    bool isBrave;
+    EnumRobotType RobotType
+    {
+        get { return isBrave ? EnumRobotType.Brave : robotTypeData.type; }
+    }
     public int robotLootType = 0;//机器人掉落类型
     public bool isCheckPoison = true;//是否开始计算判断毒圈时间
     private float _findRoleTime;
@@ -308,7 +314,7 @@ public class AIActor : Role
             findRole = SearchRoleTargetRole(robotTypeData.viewRange * robotTypeData.viewRange, out minAtkDistance, out roleInGrass);//搜寻身边目标
             if (findRole == null)
             {
-                if (robotTypeData.type == EnumRobotType.Normal && roleInGrass && curAction != EnumAIAction.MoveGrass)
+                if (RobotType == EnumRobotType.Normal && roleInGrass && curAction != EnumAIAction.MoveGrass)
                 {
                     Vector3 randomPos = GameMain.Instance.GetRandomInGrassPos();
                     if (randomPos != Vector3.zero)
@@ -332,7 +338,7 @@ public class AIActor : Role
             string useWeaponID = CurrentUseWeapon(minAtkDistance, out minAtkDistance);
             if (string.IsNullOrEmpty(useWeaponID))
             {
-                if (robotTypeData.type != EnumRobotType.Insidious && curAction == EnumAIAction.Idel)
+                if (RobotType != EnumRobotType.Insidious && curAction == EnumAIAction.Idel)
                 {
                     //缓存目标对象，追踪时追索该对象
                     _targetID = findRole.roleData.id;
@@ -456,7 +462,7 @@ public class AIActor : Role
                 // Insidious bots head for a random grass point instead of the safe zone. If none
                 // exists or no path can be found, the bot is permanently turned into Brave and
                 // follows the safe-zone rule.
-                if (robotTypeData.type != EnumRobotType.Insidious)
+                if (RobotType != EnumRobotType.Insidious)
                 {
                     CheckSafeRegionLogic();
                 }
@@ -476,13 +482,13 @@ public class AIActor : Role
                         }
                         else
                         {
-                            robotTypeData.type = EnumRobotType.Brave;
+                            isBrave = true;
                             CheckSafeRegionLogic();
                         }
                     }
                     else
                     {
-                        robotTypeData.type = EnumRobotType.Brave;
+                        isBrave = true;
                         CheckSafeRegionLogic();
                     }
                 }
@@ -661,7 +667,7 @@ public class AIActor : Role
 
             // Armour absorbs reduceRatio of each hit while durability lasts. Example: ratio 0.4,
             // damage 50, durability 100: hurt is 30 and durability drops by 20.
-            if ((roleData.Durability - gamgeDamage * (1 - reduceRatio)) < 0)
+            if ((roleData.Durability - gamgeDamage * reduceRatio) < 0)
             {
                 // When the hit would exhaust the armour, the part the remaining durability can
                 // cover is reduced and the rest passes through in full. Example: ratio 0.5, damage
@@ -970,7 +976,7 @@ public class AIActor : Role
                 float distanceInScope = (myTransform.position - playerActor.myTransform.position).sqrMagnitude;
                 if (distanceInScope <= viewDistacne)
                 {
-                    if (robotTypeData.type == EnumRobotType.Normal && playerActor.GrassID != -1 && playerActor.GrassID != GrassID)
+                    if (RobotType == EnumRobotType.Normal && playerActor.GrassID != -1 && playerActor.GrassID != GrassID)
                     {//如果目标在草丛里
                         roleInGrass = true;
                         continue;
@@ -995,7 +1001,7 @@ public class AIActor : Role
             if (distanceInScope < viewDistacne)
             {
                 bool inConsiderRange = true;
-                if (robotTypeData.type == EnumRobotType.Normal && GameMain.Instance.localPlayerActor.GrassID != -1 && GrassID != GameMain.Instance.localPlayerActor.GrassID)
+                if (RobotType == EnumRobotType.Normal && GameMain.Instance.localPlayerActor.GrassID != -1 && GrassID != GameMain.Instance.localPlayerActor.GrassID)
                 {
                     roleInGrass = true;
                     inConsiderRange = false;
@@ -1023,7 +1029,7 @@ public class AIActor : Role
                 float distanceInScope = (myTransform.position - aiActor.myTransform.position).sqrMagnitude;
                 if (distanceInScope <= viewDistacne)
                 {
-                    if (robotTypeData.type == EnumRobotType.Normal && aiActor.GrassID != -1 && GrassID != aiActor.GrassID)
+                    if (RobotType == EnumRobotType.Normal && aiActor.GrassID != -1 && GrassID != aiActor.GrassID)
                     {//如果目标在草丛里
                         roleInGrass = true;
                         continue;

@@ -17,4 +17,15 @@ public class MapCell : MonoBehaviour
         num = count;
         itemJson = json;
     }
+
+    /// <summary>
+    /// The local player walking onto the item picks it up.
+    /// </summary>
+    void OnTriggerEnter(Collider other)
+    {
+        if (GameMain.Instance.localPlayerActor != null && other.gameObject == GameMain.Instance.localPlayerActor.gameObject)
+        {
+            GameMain.Instance.SetWeaponIcon(this);
+        }
+    }
 }

@@ -22,6 +22,7 @@ public class PlayerActor : Role
     public SkillAssist skillAssist;
 
     bool isLocal;
+    float poisonTime;
 
     void Awake()
     {
@@ -85,6 +86,7 @@ public class PlayerActor : Role
         if (isLocal)
         {
             GameMain.Instance.MoveSkillAssist(myTransform.position);
+            CheckPoisonLogic(Time.deltaTime);
         }
     }
 
@@ -255,6 +257,49 @@ public class PlayerActor : Role
             GameMain.Instance.umDeadWay = skillID;
             GameMain.Instance.ShowKillInfo(string.Format(Localization.Get("IDS_DES_KILL_REMINDER"), data.nickName, roleData.nickName, Localization.Get(skillInfo.name)));
             GameMain.Instance.GameResult(false, data.nickName);
+        }
+    }
+
+    /// <summary>
+    /// Another role's bullet hits the local player.
+    /// </summary>
+    void OnTriggerEnter(Collider other)
+    {
+        Bullet bullet = other.GetComponent<Bullet>();
+        if (!isLocal || bullet == null || bullet.isStop || bullet.sender == null || bullet.sender == this)
+        {
+            return;
+        }
+        bullet.gameObject.SetActive(false);
+        Singleton<SkillManager>.Instance.PlayEffectHit(myTransform.position);
+        HurtLogic(bullet.sender.roleData, bullet.skillID, 0, bullet.comboCount);
+    }
+
+    /// <summary>
+    /// Outside the poison ring the local player loses the ring's hurtValue every hurtTime seconds; at no hp left the
+    /// poison ends its match.
+    /// </summary>
+    void CheckPoisonLogic(float deltaTime)
+    {
+        PoisonRingManager ring = Singleton<PoisonRingManager>.Instance;
+        if (roleData.isDead || ring.maxRing == 0 || (myTransform.position - ring.bPosSpr.transform.position).sqrMagnitude < ring.CurScale * ring.CurScale)
+        {
+            GameMain.Instance.HidePoisonEffect();
+            return;
+        }
+        GameMain.Instance.ShowPoisonEffect();
+        poisonTime += deltaTime;
+        if (poisonTime < ring.bigRingInfoData.hurtTime)
+        {
+            return;
+        }
+        poisonTime -= ring.bigRingInfoData.hurtTime;
+        roleData.propDict[RolePropKey.Hp] -= ring.bigRingInfoData.hurtValue;
+        roleInfo.RefeshHp(roleData.propDict[RolePropKey.Hp]);
+        if (roleData.propDict[RolePropKey.Hp] <= 0)
+        {
+            roleData.isDead = true;
+            GameMain.Instance.GameResult(false, Localization.Get("IDS_NAME_POISON"));
         }
     }
 

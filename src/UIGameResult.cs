@@ -199,6 +199,7 @@ public class UIGameResult : MonoBehaviour
             while (expBar.fillAmount < _stepTo)
             {
                 expBar.fillAmount += Time.deltaTime / expChangeTime * _stepMax;
+                yield return null;
             }
 
             expText.text = PlayerData.Instance.Exp + "/" + (expMax);
@@ -260,6 +261,7 @@ public class UIGameResult : MonoBehaviour
             int timeStamp = int.Parse(Utils.GetTimeStamp(true));
             PlayerPrefs.SetInt("showAdTimeStampGameReslut", timeStamp);
             _waitADTime = ServerManager.s_videoADtimeGameResult;
+            adTimeText.text = Utils.GetTimeStr(_waitADTime);
 
             btnGetGold.enabled = false;
             // On the gold path the video is shown from the popup callback. AdFinishCallback then
@@ -403,6 +405,7 @@ public class UIGameResult : MonoBehaviour
                 adGoldIcon.gameObject.SetActive(false);
                 // Remaining wait is cooldown minus elapsed time: 300 minus 120 gives 180 s.
                 _waitADTime = (ServerManager.s_videoADCountResult - (timeStamp - lastTimeStamp));
+                adTimeText.text = Utils.GetTimeStr(_waitADTime);
             }
         }
         else

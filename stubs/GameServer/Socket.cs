@@ -94,6 +94,7 @@ namespace GameServer
                 case ProtocolCommand.protobuf_UnityAD: UnityAD(s, Read<C2SSeeUnityAd>(body)); break;
                 case ProtocolCommand.protobuf_TaskInfo: GetTaskInfo(s, Read<C2STaskInfo>(body)); break;
                 case ProtocolCommand.protobuf_GetReward: GetReward(s, Read<C2SGetReward>(body)); break;
+                case ProtocolCommand.protobuf_BattleEnd: BattleEnd(s, Read<C2SBattleEnd>(body)); break;
                 default: Log("<- " + Name(command) + " (" + (int)command + "): no handler, ignored"); break;
             }
         }

@@ -37,7 +37,9 @@ namespace GameServer
 
         /// <summary>
         /// A video asked for: type 3 is the stamina panel's, s_videoADPointVitality stamina up to
-        /// s_videoADCountVitality videos, sent as an UpdateVitality push.
+        /// s_videoADCountVitality videos, sent as an UpdateVitality push. The result screen's: type 1
+        /// gold (s_videoADGoldGameReslutS, pushed as props), type 4 stamina (s_videoADPointResult);
+        /// both answered first with an empty UnityAD reply.
         /// </summary>
         void UnityAD(Session s, C2SSeeUnityAd m)
         {
@@ -46,6 +48,22 @@ namespace GameServer
             if (role == null)
             {
                 PushError(s, k_error_role_mismatch);
+                return;
+            }
+            if (m.type == 1)
+            {
+                role.gold += (int)ad["s_videoADGoldGameReslutS"];
+                Push(s, ProtocolCommand.protobuf_UnityAD, null);
+                S2CUpProps props = new S2CUpProps();
+                props.prop.Add(new PropInfo { index = k_prop_gold, value = role.gold });
+                Push(s, ProtocolCommand.protobuf_UpProps, props);
+                return;
+            }
+            if (m.type == 4)
+            {
+                SetVitality(role, UpdateVitality(role) + (int)ad["s_videoADPointResult"]);
+                Push(s, ProtocolCommand.protobuf_UnityAD, null);
+                Push(s, ProtocolCommand.protobuf_UpdateVitality, new S2CUpVit { vit = role.vitality });
                 return;
             }
             if (m.type != 3)
