@@ -222,9 +222,9 @@ public static class Scenes
             s.Obj("GameMain/itemPosRoot/item" + i, typeof(ItemPosInfo)).transform.localPosition = new Vector3(200 + 60 * Mathf.Cos(a), 15.23f, 200 + 60 * Mathf.Sin(a));
         }
         s.Obj("GameMain/guideItemInfo", typeof(GuideItemInfo)).transform.localPosition = new Vector3(205, 15.23f, 200);
-        // A wall across the way, 10 north of the ring's centre.
+        // A wall across the way, 20 south of the ring's centre (clear of the tutorial's player, item and bot).
         BoxCollider wall = s.Obj("Wall", typeof(Wall), typeof(BoxCollider)).GetComponent<BoxCollider>();
-        wall.transform.localPosition = new Vector3(200, 16.05f, 210);
+        wall.transform.localPosition = new Vector3(200, 16.05f, 180);
         wall.size = new Vector3(8, 4, 1);
         wall.isTrigger = true;
         s.Set("GameMain/guideItemInfo", "GuideItemInfo.refreshID", EnumRefreshID.Guide);

@@ -142,6 +142,19 @@ public class CombatTests
             Assert.True((bool)Result("isWin"));
             Assert.Equal(1, Result("rank"));
             Assert.True(GameMain.Instance.uiGameResult.gameObject.activeSelf);
+            MapCell box = GameMain.Instance.mapCellDict.Values.First(c => c.itemData.id == "die_box");
+            int cells = GameMain.Instance.mapCellDict.Count;
+            Player.transform.position = box.transform.position + new Vector3(3, 0, 0);
+            GameHost.Frames(2);
+            Player.transform.position = box.transform.position;
+            GameHost.Wait(1);
+            Player.transform.position += new Vector3(3, 0, 0);
+            GameHost.Wait(2);
+            Assert.Equal(cells, GameMain.Instance.mapCellDict.Count);
+            Player.transform.position = box.transform.position;
+            GameHost.Wait(2.2f);
+            Assert.Equal(4, GameMain.Instance.mapCellDict.Values.Count(c => c.itemData.id == "die_box"));
+            Assert.True(GameMain.Instance.mapCellDict.Count > cells);
         }
     }
 
@@ -202,7 +215,7 @@ public class CombatTests
         using (var run = InMatch())
         {
             PickUp("handgun");
-            Player.transform.position = new Vector3(200, 15.05f, 205);
+            Player.transform.position = new Vector3(200, 15.05f, 175);
             AIActor bot = BotAt(new Vector3(0, 0, 10));
             Fire(run, "handgun", 0, 50);
             GameHost.Wait(0.5f);

@@ -120,12 +120,20 @@ public class ResultTests
             Assert.Contains("guideStep2/titleText: Move with the joystick", run.Shown);
             int Trail() => GameObject.FindObjectsOfType<GameObject>().Count(g => g.name.StartsWith("guidePath"));
             Assert.True(Trail() > 0);
-            run.Call("UIGuideInMapStep2.ShowSkillInfo");
+            PlayerActor player = GameMain.Instance.localPlayerActor;
+            player.transform.position = GameMain.Instance.guideItemInfo.transform.position;
             GameHost.Wait(3);
             Assert.Contains("guideStep2/titleText: Tap the skill button", run.Shown);
-            Assert.True(UIGuideInMap.Instance.isCanSkillButton);
-
-            GameMain.Instance.GameResult(true);
+            AIActor bot = GameMain.Instance.aiActorDict.Values.First();
+            player.transform.position = bot.transform.position + new Vector3(0, 0, -8);
+            for (int shot = 0; shot < 6 && !bot.roleData.isDead; shot++)
+            {
+                run.Call("Joystick#3.OnPointerDown 0,0");
+                run.Call("Joystick#3.OnDrag 0,50");
+                GameHost.Frames(2);
+                run.Call("Joystick#3.OnPointerUp 0,50");
+                GameHost.Wait(0.6f);
+            }
             GameHost.Wait(2);
             Assert.Contains("UIGameResult/awardText: 0", run.Shown);
             Assert.NotNull(GameObject.Find("btnRestart").transform.Find("Effect_Guide(Clone)"));
