@@ -54,4 +54,33 @@ public class AssetData<T> : ScriptableObject
             dataList.AddRange(hotData.dataList);
         }
     }
+
+    /// <summary>
+    /// The summed weight of the rows that match.
+    /// </summary>
+    protected int SumWeight(Predicate<T> match, Func<T, int> weight)
+    {
+        int sum = 0;
+        foreach (T row in dataList.FindAll(match))
+        {
+            sum += weight(row);
+        }
+        return sum;
+    }
+
+    /// <summary>
+    /// The matching row whose share of the summed weight holds value, a number in [0, SumWeight).
+    /// </summary>
+    protected T PickByWeight(Predicate<T> match, Func<T, int> weight, int value)
+    {
+        foreach (T row in dataList.FindAll(match))
+        {
+            value -= weight(row);
+            if (value < 0)
+            {
+                return row;
+            }
+        }
+        return default(T);
+    }
 }

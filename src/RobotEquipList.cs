@@ -24,15 +24,7 @@ public class RobotEquipList : AssetData<RobotEquipData>
 
     public int GetAllWeight(string equip)
     {
-        int sum = 0;
-        for (int i = 0; i < dataList.Count; i++)
-        {
-            if (dataList[i].equip == equip)
-            {
-                sum += dataList[i].weight;
-            }
-        }
-        return sum;
+        return SumWeight(d => d.equip == equip, d => d.weight);
     }
 
     /// <summary>
@@ -40,19 +32,7 @@ public class RobotEquipList : AssetData<RobotEquipData>
     /// </summary>
     public RobotEquipData GetRobotEquipDataByWeight(string equip, int weight)
     {
-        int sumPos = 0;
-        for (int i = 0; i < dataList.Count; i++)
-        {
-            if (dataList[i].equip == equip)
-            {
-                sumPos += dataList[i].weight;
-                if (weight < sumPos)
-                {
-                    return dataList[i];
-                }
-            }
-        }
-        return null;
+        return PickByWeight(d => d.equip == equip, d => d.weight, weight);
     }
 
     public override void ParseRawManual(string jsonString)

@@ -63,15 +63,7 @@ public class RobotTypeList : AssetData<RobotTypeData>
 
     public int GetAllWeight(string robotTypeID)
     {
-        int sum = 0;
-        for (int i = 0; i < dataList.Count; i++)
-        {
-            if (dataList[i].robotTypeID == robotTypeID)
-            {
-                sum += dataList[i].weight;
-            }
-        }
-        return sum;
+        return SumWeight(d => d.robotTypeID == robotTypeID, d => d.weight);
     }
 
     /// <summary>
@@ -79,19 +71,7 @@ public class RobotTypeList : AssetData<RobotTypeData>
     /// </summary>
     public RobotTypeData GetRobotTypeDataByWeight(string robotTypeID, int weight)
     {
-        int sumPos = 0;
-        for (int i = 0; i < dataList.Count; i++)
-        {
-            if (dataList[i].robotTypeID == robotTypeID)
-            {
-                sumPos += dataList[i].weight;
-                if (weight < sumPos)
-                {
-                    return dataList[i];
-                }
-            }
-        }
-        return null;
+        return PickByWeight(d => d.robotTypeID == robotTypeID, d => d.weight, weight);
     }
 
     public override void ParseRawManual(string jsonString)

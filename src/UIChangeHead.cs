@@ -1,61 +1,19 @@
-using System.Collections.Generic;
-using UnityEngine;
-using EldaTec;
-
 /// <summary>
-/// The avatar tab of the head picker: every avatar of the portrait table in rows of HeadItem, the
-/// ones the player owns (PlayerData.itemDict) in headInfoDict; choosing one wears it.
+/// The avatar tab of the head picker.
 /// </summary>
-public class UIChangeHead : MonoBehaviour
+public class UIChangeHead : UIChangePortrait<HeadItem>
 {
-    public HeadItem headItemPrefab;
-    public Transform grid;
-    public Dictionary<string, PortraitData> headInfoDict = new Dictionary<string, PortraitData>();
+    protected override int PortraitType { get { return 1; } }
 
-    void OnEnable()
+    protected override int RowSize { get { return headItemPrefab.headInfoList.Count; } }
+
+    protected override void InitRow(HeadItem row, int index, string itemID)
     {
-        InitHeadList(1, headItemPrefab.headInfoList.Count);
+        row.InitHeadItemData(this, index, itemID);
     }
 
-    void InitHeadList(int type, int rowSize)
+    protected override void Wear(string itemID)
     {
-        for (int i = 0; i < grid.childCount; i++)
-        {
-            Destroy(grid.GetChild(i).gameObject);
-        }
-        List<PortraitData> list = Singleton<DataManager>.Instance.portraitDataList.dataList.FindAll(p => p.type == type);
-        list.Sort((a, b) => a.order.CompareTo(b.order));
-        headInfoDict.Clear();
-        foreach (PortraitData data in list)
-        {
-            if (PlayerData.Instance.itemDict.ContainsKey(data.itemID))
-            {
-                headInfoDict.Add(data.itemID, data);
-            }
-        }
-        // The last row is filled up with "none" slots.
-        HeadItem row = null;
-        for (int i = 0; i < list.Count || i % rowSize != 0; i++)
-        {
-            if (i % rowSize == 0)
-            {
-                row = UITools.AddChild(grid.gameObject, headItemPrefab.gameObject).GetComponent<HeadItem>();
-            }
-            row.InitHeadItemData(this, i % rowSize, i < list.Count ? list[i].itemID : "none");
-        }
-    }
-
-    /// <summary>
-    /// An owned avatar is worn at once; one not owned tells how to get it.
-    /// </summary>
-    public void SetCurChooseHeadInfo(string itemID)
-    {
-        if (!headInfoDict.ContainsKey(itemID))
-        {
-            PortraitData data = Singleton<DataManager>.Instance.portraitDataList.portraitDict[itemID];
-            Singleton<UIMessageBox>.Instance.ShowMessageContent(string.Format(Localization.Get("IDS_DES_PORTRAIT_GETWAY_" + data.getway), data.getWayVar), MB_TYPE.MB_SCALE_TEXT);
-            return;
-        }
         PlayerData.Instance.role_mine.headIcon = itemID;
     }
 }
