@@ -295,6 +295,7 @@ public class AIActor : Role
         isStartAI = true;
         isCheckPoison = true;
         prvPos = myTransform.position;
+        InitWeaponData();
         InitIdel();
     }
 

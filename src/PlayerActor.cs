@@ -44,6 +44,8 @@ public class PlayerActor : Role
     {
         roleInfo.nameLabel.text = roleData.nickName;
         roleInfo.RefeshHp(roleData.propDict[RolePropKey.Hp]);
+        actor.OnOpenFireCallback += OnOpenFire;
+        actor.OnOpenFireOverCallback += OnOpenFireOver;
         if (!isLocal)
         {
             GameMain.Instance.serverPlayerActorDict[roleData.id] = this;
@@ -58,8 +60,6 @@ public class PlayerActor : Role
         }
         Joystick.OnJoystickHolding += OnJoystickHolding;
         Joystick.OnJoystickMoveEnd += OnJoystickMoveEnd;
-        actor.OnOpenFireCallback += OnOpenFire;
-        actor.OnOpenFireOverCallback += OnOpenFireOver;
     }
 
     void OnDestroy()
@@ -226,7 +226,7 @@ public class PlayerActor : Role
     #region 伤害
     /// <summary>
     /// A hit from data's skill (a grenade's falls off with the distance from where it burst); armour takes its share
-    /// while it lasts. At no hp left the player is out of the match.
+    /// while it lasts. At no hp left the player is out of the match; the local player's death ends this client's match.
     /// </summary>
     public void HurtLogic(RoleData data, int skillID, float distance = 0, int comboCount = 0)
     {
@@ -256,7 +256,10 @@ public class PlayerActor : Role
             roleData.isDead = true;
             GameMain.Instance.umDeadWay = skillID;
             GameMain.Instance.ShowKillInfo(string.Format(Localization.Get("IDS_DES_KILL_REMINDER"), data.nickName, roleData.nickName, Localization.Get(skillInfo.name)));
-            GameMain.Instance.GameResult(false, data.nickName);
+            if (isLocal)
+            {
+                GameMain.Instance.GameResult(false, data.nickName);
+            }
         }
     }
 

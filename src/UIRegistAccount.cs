@@ -49,7 +49,7 @@ public class UIRegistAccount : MonoBehaviour {
 
 			AnalyticsWrapper.Instance.LogEventFirst("fRegisterAccount");
 
-			// A loading box is shown before the request; the callback here never closes it itself.
+			// A loading box is shown before the request; the callback closes it.
 			Singleton<UIMessageBox>.Instance.ShowLoadingMessage();
 			HttpManager.Instance.SendMessage(ProtocolCommand.protobuf_Login, loginMsg, CallBack_Protobuf_Register, false);
         }

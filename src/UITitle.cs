@@ -391,7 +391,10 @@ public class UITitle : MonoBehaviour
 
     public void OnADOnClick()
     {
-        ShowAdReward();
+        Singleton<UIMessageBox>.Instance.ShowLoadingMessage();
+        C2SSeeUnityAd reqad = new C2SSeeUnityAd();
+        reqad.type = 2;
+        SocketManager.Instance.SendMessage(ProtocolCommand.protobuf_UnityAD, reqad);
     }
 
     //加入大厅

@@ -38,8 +38,8 @@ namespace GameServer
         /// <summary>
         /// A video asked for: type 3 is the stamina panel's, s_videoADPointVitality stamina up to
         /// s_videoADCountVitality videos, sent as an UpdateVitality push. The result screen's: type 1
-        /// gold (s_videoADGoldGameReslutS, pushed as props), type 4 stamina (s_videoADPointResult);
-        /// both answered first with an empty UnityAD reply.
+        /// gold (s_videoADGoldGameReslutS, pushed as props), type 4 stamina (s_videoADPointResult); the Title's: type 2
+        /// gold (s_videoADTitleS); each answered first with an empty UnityAD reply.
         /// </summary>
         void UnityAD(Session s, C2SSeeUnityAd m)
         {
@@ -50,9 +50,9 @@ namespace GameServer
                 PushError(s, k_error_role_mismatch);
                 return;
             }
-            if (m.type == 1)
+            if (m.type == 1 || m.type == 2)
             {
-                role.gold += (int)ad["s_videoADGoldGameReslutS"];
+                role.gold += (int)ad[m.type == 2 ? "s_videoADTitleS" : "s_videoADGoldGameReslutS"];
                 Push(s, ProtocolCommand.protobuf_UnityAD, null);
                 S2CUpProps props = new S2CUpProps();
                 props.prop.Add(new PropInfo { index = k_prop_gold, value = role.gold });

@@ -210,6 +210,33 @@ public class CombatTests
     }
 
     [Fact]
+    public void J35ARemotePlayersShotHurtsAndOnlyTheLocalDeathEndsTheMatch()
+    {
+        using (var run = InMatch())
+        {
+            // Another player's copy, as PUN makes it on this client: the prefab GameMain instantiates, owned by player 2.
+            string prefab = Singleton<DataManager>.Instance.itemDataList.GetData(PlayerData.Instance.role_mine.modelID).var2;
+            PlayerActor remote = PhotonNetwork.Instantiate(prefab, new Vector3(100, 15.05f, 108), Quaternion.identity, 0).GetComponent<PlayerActor>();
+            typeof(PlayerActor).GetField("isLocal", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(remote, false);
+            remote.roleData.id = 2001;
+            remote.roleData.nickName = "Remote";
+            Player.transform.position = new Vector3(100, 15.05f, 100);
+            GameHost.Frames(2);
+            Assert.Same(remote, GameMain.Instance.serverPlayerActorDict[remote.roleData.id]);
+            remote.photonView.RPC("ReadyOpenFireRPC", PhotonTargets.All, new Vector3(0, 0, -1), 3002, Vector3.zero);
+            GameHost.Wait(0.6f);
+            Assert.Equal(80, Hp(Player));
+            Assert.Equal(EnumRoleAction.IDLE, remote.actor.curAction);
+            AIActor bot = BotAt(new Vector3(0, 0, 40));
+            remote.roleData.propDict[RolePropKey.Hp] = 1;
+            bot.roleData.scopePosition = remote.transform.position;
+            bot.GrenadeHurtLogic(3004);
+            Assert.True(remote.roleData.isDead);
+            Assert.False(GameMain.Instance.uiGameResult.gameObject.activeSelf);
+        }
+    }
+
+    [Fact]
     public void J32AWallStopsABullet()
     {
         using (var run = InMatch())

@@ -112,10 +112,13 @@ public class TitleTests
         using (var run = GameRun.InTitle())
         {
             run.Call("UITitle.OnADOnClick");
+            Assert.True(run.Until(() => run.Shown.Contains("UIGetGold(Clone)/goldLabel: X20")));
+            Assert.Equal(20, run.Role.gold);
+            Assert.True(GameRun.Find<UITitle>().btnGetGold.enabled);
+            run.Call("UIGetGold.OkOnClick");
             Assert.True(run.Until(() => run.Shown.Contains("UIGetGold(Clone)/goldLabel: X50")));
-            Assert.Equal(50, run.Role.gold);
-            Assert.True(run.Until(() => run.Shown.Contains("coin/propNum: 50")));
-            Assert.Contains("coin/propChangeNum: +50", run.Shown);
+            Assert.Equal(70, run.Role.gold);
+            Assert.True(run.Until(() => run.Shown.Contains("coin/propNum: 70")));
             Assert.DoesNotContain("adText: Claim", run.Shown);
             Assert.False(GameRun.Find<UITitle>().btnGetGold.enabled);
             run.Call("UIGetGold.OkOnClick");
