@@ -18,6 +18,7 @@ public static class GameHost
     {
         SceneManager.sceneBuilder = Scenes.Build;
         Resources.prefabProvider = Scenes.Prefab;
+        AssetBundle.loader = Builder.LoadBundle;
         SceneManager.Load(scene);
     }
 

@@ -24,7 +24,6 @@ public class HotManager : MonoBehaviour
     {
         // The appended time value keeps the request from returning a cached response.
         string url = string.Format("{0}/{1}/{2}/{3}?{4}", ServerManager.s_web_root, ServerManager.ServerPlatform, "live", name, Utils.GetTimeVar());
-        AssetBundle.loader = LoadBundle;
         // The version number keys the local cache; the same version reuses the stored bundle
         // instead of downloading.
         WWW www = WWW.LoadFromCacheOrDownload(url, version);
@@ -38,29 +37,6 @@ public class HotManager : MonoBehaviour
             var bundle = www.assetBundle;
             Singleton<DataManager>.Instance.InitAssetsBundleData(bundle);
         }
-    }
-
-    /// <summary>
-    /// The bundle is a JSON object of asset name → table JSON; each asset named after a table's
-    /// [DataFromJson] assetPath becomes that table, parsed as the editor import does.
-    /// </summary>
-    static AssetBundle LoadBundle(byte[] bytes)
-    {
-        Hashtable assets = EvroLio.Utils.FCJson.jsonDecode(System.Text.Encoding.UTF8.GetString(bytes)) as Hashtable;
-        AssetBundle bundle = new AssetBundle();
-        foreach (Type type in typeof(HotManager).Assembly.GetTypes())
-        {
-            DataFromJsonAttribute attr = (DataFromJsonAttribute)Attribute.GetCustomAttribute(type, typeof(DataFromJsonAttribute));
-            string name = attr == null ? null : Path.GetFileName(attr.assetPath);
-            if (name != null && assets.ContainsKey(name))
-            {
-                ScriptableObject table = ScriptableObject.CreateInstance(attr.assetDataType);
-                attr.assetDataType.GetMethod("ParseRawManual").Invoke(table, new object[] { assets[name] });
-                bundle.assets[name] = table;
-            }
-        }
-        Debug.Log("[HotManager] bundle tables: " + string.Join(", ", bundle.assets.Keys));
-        return bundle;
     }
 
     void DeleteFile(string path, string name)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 /// <summary>
@@ -10,7 +9,6 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class UIRoomNew : MonoBehaviour
 {
-    public Text statusText;
     // Seconds to wait for the connection and the room, then for the other players.
     public float connectTimeOut = 5f;
     public float waitPlayersTime = 5f;
@@ -23,7 +21,6 @@ public class UIRoomNew : MonoBehaviour
 
     IEnumerator JoinRoomLogic(string roomName, int playerCount)
     {
-        statusText.text = "Connecting...";
         // One frame first, so that a reconnect after a disconnect this frame has begun.
         yield return null;
         yield return WaitFor(() => !PhotonNetwork.connecting, connectTimeOut);
@@ -38,12 +35,10 @@ public class UIRoomNew : MonoBehaviour
         options.MaxPlayers = (byte)playerCount;
         if (PhotonNetwork.connectedAndReady && PhotonNetwork.JoinOrCreateRoom(roomName, options, TypedLobby.Default))
         {
-            statusText.text = "Joining room " + roomName + "...";
             yield return WaitFor(() => PhotonNetwork.inRoom, connectTimeOut);
             yield return WaitFor(() => IsRoomReady(playerCount), waitPlayersTime);
         }
 
-        statusText.text = "Loading...";
         if (!PhotonNetwork.inRoom)
         {
             // Without Photon the map is played against bots (GameMain finds no room).
@@ -64,7 +59,6 @@ public class UIRoomNew : MonoBehaviour
         {
             return true;
         }
-        statusText.text = string.Format("Waiting for players {0}/{1}", PhotonNetwork.room.PlayerCount, playerCount);
         return PhotonNetwork.room.PlayerCount >= playerCount;
     }
 

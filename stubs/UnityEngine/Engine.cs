@@ -9,11 +9,9 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-    public class YieldInstruction { }
-    public class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float s) { seconds = s; } }
-    public class WaitForSecondsRealtime : YieldInstruction { internal float seconds; public WaitForSecondsRealtime(float s) { seconds = s; } }
-    public class WaitForEndOfFrame : YieldInstruction { }
-    public class WaitForFixedUpdate : YieldInstruction { }
+    public class WaitForSeconds { internal float seconds; public WaitForSeconds(float s) { seconds = s; } }
+    public class WaitForSecondsRealtime { internal float seconds; public WaitForSecondsRealtime(float s) { seconds = s; } }
+    public class WaitForEndOfFrame { }
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -21,11 +19,8 @@ namespace UnityEngine
         public bool MoveNext() => keepWaiting;
         public void Reset() { }
     }
-    public class WaitUntil : CustomYieldInstruction { readonly Func<bool> f; public WaitUntil(Func<bool> f) { this.f = f; } public override bool keepWaiting => !f(); }
-    public class WaitWhile : CustomYieldInstruction { readonly Func<bool> f; public WaitWhile(Func<bool> f) { this.f = f; } public override bool keepWaiting => f(); }
-    public class AsyncOperation : YieldInstruction { public bool isDone { get; internal set; } = true; public float progress => isDone ? 1 : 0; public bool allowSceneActivation { get; set; } = true; }
 
-    public class Coroutine : YieldInstruction
+    public class Coroutine
     {
         internal MonoBehaviour owner;
         internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
@@ -73,7 +68,6 @@ namespace UnityEngine
                     .Where(x => x.Name == name && x.GetParameters().Length <= 1).OrderBy(x => x.GetParameters().Length).FirstOrDefault();
             return methodCache[(t, name)] = m;
         }
-        public static bool Has(object target, string name) => Find(target.GetType(), name) != null;
 
         /// <summary>Calls a message by name, as Unity does; exceptions are logged and swallowed.</summary>
         public static object Call(object target, string name, object arg)
@@ -316,7 +310,6 @@ namespace UnityEngine
                 case WaitForSecondsRealtime _: return Time.realtimeSinceStartup >= co.resumeAt;
                 case Coroutine c: return c.done;
                 case CustomYieldInstruction ci: return !ci.keepWaiting;
-                case AsyncOperation op: return op.isDone;
                 default: return true;
             }
         }
@@ -327,14 +320,10 @@ namespace UnityEngine
                 if (!co.done && Ready(co, endOfFrame)) Step(co);
         }
 
-        internal static void StopCoroutine(Coroutine c) { if (c != null) Finish(c); }
-        internal static void StopCoroutine(MonoBehaviour mb, IEnumerator r) { foreach (var c in coroutines.Where(c => c.owner == mb && c.root == r).ToList()) Finish(c); }
-        internal static void StopCoroutine(MonoBehaviour mb, string name) { foreach (var c in coroutines.Where(c => c.owner == mb && c.root.GetType().Name.Contains("<" + name + ">")).ToList()) Finish(c); }
         internal static void StopAllCoroutines(MonoBehaviour mb) { foreach (var c in coroutines.Where(c => c.owner == mb).ToList()) Finish(c); }
 
         internal static void Invoke(MonoBehaviour mb, string method, float time, float rate) => invokes.Add((mb, method, Time.time + time, rate));
         internal static void CancelInvoke(MonoBehaviour mb, string method) => invokes.RemoveAll(i => i.mb == mb && (method == null || i.method == method));
-        internal static bool IsInvoking(MonoBehaviour mb, string method) => invokes.Any(i => i.mb == mb && i.method == method);
 
         static void RunInvokes()
         {

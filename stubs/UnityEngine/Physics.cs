@@ -23,7 +23,6 @@ namespace UnityEngine
         public Transform transform => collider == null ? null : collider.transform;
     }
 
-    [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
     public class Collider : Component
     {
@@ -58,14 +57,8 @@ namespace UnityEngine
     {
         public float radius = 0.5f;
         public float height = 2f;
-        public bool isGrounded => true;
         internal override Vector3 Extents => new Vector3(radius, height / 2, radius);
 
-        public CollisionFlags Move(Vector3 motion)
-        {
-            transform.position += motion;
-            return CollisionFlags.Below;
-        }
 
         /// <summary>A speed along the ground, for this frame; its height part is dropped, as gravity keeps the character down.</summary>
         public bool SimpleMove(Vector3 speed)
@@ -101,8 +94,6 @@ namespace UnityEngine
             return hitInfo.collider != null;
         }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity) =>
-            Raycast(new Ray(origin, direction), out hitInfo, maxDistance);
 
         // Where the ray enters the box (slab test); 0 when it starts inside.
         static bool Enter(Ray ray, Vector3 min, Vector3 max, out float near)
@@ -197,7 +188,6 @@ namespace UnityEngine.AI
             return true;
         }
 
-        public void ResetPath() => hasPath = false;
 
         internal void Step(float dt)
         {

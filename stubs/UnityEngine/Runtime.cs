@@ -19,7 +19,6 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float fixedDeltaTime = 0.02f;
         public static int frameCount { get; private set; }
         public static float realtimeSinceStartup => (float)clock.Elapsed.TotalSeconds;
         public static float timeSinceLevelLoad => time - levelLoadTime;
@@ -33,21 +32,17 @@ namespace UnityEngine
         internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = levelLoadTime = 0; timeScale = 1; frameCount = 0; }
     }
 
-    public enum RuntimePlatform { Android = 11, IPhonePlayer = 8, WindowsEditor = 7 }
     public enum SystemLanguage { Arabic = 1, Chinese = 6, English = 10, French = 14, Indonesian = 20, Italian = 21, Portuguese = 28, Russian = 30, Spanish = 34, Thai = 36, Vietnamese = 39, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
     public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
     /// <summary>Settings (environment): GAME_ROOT (repo root holding Assets/), GAME_DATA_DIR (persistent data, default PersistentData/ in the repo), GAME_LANGUAGE (a SystemLanguage name, default English).</summary>
     public static class Application
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
-        public static event LogCallback logMessageReceived;
         static LogCallback registered;
         public static void RegisterLogCallback(LogCallback cb) { registered = cb; }
         internal static void Log(string msg, string stack, LogType type)
         {
-            logMessageReceived?.Invoke(msg, stack, type);
             registered?.Invoke(msg, stack, type);
         }
 
@@ -75,16 +70,7 @@ namespace UnityEngine
                 return dir;
             }
         }
-        public static string temporaryCachePath => persistentDataPath;
-        public static RuntimePlatform platform => RuntimePlatform.Android;
-        public static bool isMobilePlatform => true;
-        public static bool isEditor => false;
-        public static bool isPlaying => true;
-        public static string version = "1.0.0";
-        public static string identifier = "com.game.client";
         public static int targetFrameRate = -1;
-        public static bool runInBackground;
-        public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static SystemLanguage systemLanguage =>
             Enum.TryParse(Environment.GetEnvironmentVariable("GAME_LANGUAGE"), out SystemLanguage l) ? l : SystemLanguage.English;
 
@@ -97,41 +83,27 @@ namespace UnityEngine
         public static void OpenURL(string url) => Debug.Log("[Application] OpenURL " + url);
     }
 
-    public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
-    public enum ScreenOrientation { Portrait = 1, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
+
+    public static class SleepTimeout { public const int NeverSleep = -1; }
 
     public static class Screen
     {
         public static int width = 1136;
         public static int height = 640;
-        public static float dpi = 320;
         public static int sleepTimeout;
-        public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
     }
 
     public static class SystemInfo
     {
         public static string deviceUniqueIdentifier => Environment.GetEnvironmentVariable("GAME_DEVICE_ID") ?? "device-" + Environment.MachineName;
-        public static string deviceModel => "Android Device";
-        public static string operatingSystem => "Android OS";
-        public static int systemMemorySize => 4096;
     }
 
     public static class Debug
     {
-        public static bool isDebugBuild => true;
         public static void Log(object message) => Write(message, LogType.Log);
-        public static void Log(object message, Object context) => Write(message, LogType.Log);
-        public static void LogFormat(string format, params object[] args) => Write(string.Format(format, args), LogType.Log);
         public static void LogWarning(object message) => Write(message, LogType.Warning);
-        public static void LogWarning(object message, Object context) => Write(message, LogType.Warning);
-        public static void LogWarningFormat(string format, params object[] args) => Write(string.Format(format, args), LogType.Warning);
         public static void LogError(object message) => Write(message, LogType.Error);
-        public static void LogError(object message, Object context) => Write(message, LogType.Error);
-        public static void LogErrorFormat(string format, params object[] args) => Write(string.Format(format, args), LogType.Error);
         public static void LogException(Exception e) => Write(e?.ToString(), LogType.Exception);
-        public static void DrawLine(Vector3 a, Vector3 b, Color c = default, float d = 0) { }
-        public static void DrawRay(Vector3 a, Vector3 b, Color c = default, float d = 0) { }
 
         /// <summary>Where log lines go (the host prints them; tests may capture them).</summary>
         public static Action<LogType, string> output = (t, m) => Console.WriteLine(t == LogType.Log ? m : t + ": " + m);
@@ -162,10 +134,8 @@ namespace UnityEngine
         static string Get(string key, string prefix) => Data.TryGetValue(key, out var v) && v.StartsWith(prefix) ? v.Substring(2) : null;
         public static void SetString(string key, string value) => Set(key, "s:" + value);
         public static void SetInt(string key, int value) => Set(key, "i:" + value);
-        public static void SetFloat(string key, float value) => Set(key, "f:" + value.ToString(System.Globalization.CultureInfo.InvariantCulture));
         public static string GetString(string key, string def = "") => Get(key, "s:") ?? def;
         public static int GetInt(string key, int def = 0) => int.TryParse(Get(key, "i:"), out int v) ? v : def;
-        public static float GetFloat(string key, float def = 0) => float.TryParse(Get(key, "f:"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float v) ? v : def;
         public static bool HasKey(string key) => Data.ContainsKey(key);
         public static void DeleteKey(string key) { if (Data.Remove(key)) Save(); }
         public static void DeleteAll() { Data.Clear(); Save(); }
@@ -179,19 +149,17 @@ namespace UnityEngine
         public TextAsset() { }
         public TextAsset(string text) { this.text = text; }
         public string text { get; internal set; } = "";
-        public byte[] bytes => Encoding.UTF8.GetBytes(text);
         public override string ToString() => text;
     }
 
     /// <summary>Art and audio: blank placeholders named after their path.</summary>
     public class Texture : Object { public int width = 1, height = 1; }
-    public class Texture2D : Texture { public Texture2D() { } public Texture2D(int w, int h) { width = w; height = h; } }
-    public class Sprite : Object { public Texture2D texture = new Texture2D(); public Rect rect = new Rect(0, 0, 1, 1); }
-    public class Material : Object { public Color color = Color.white; public Texture mainTexture; public int renderQueue = 2000; }
+    public class Sprite : Object { }
+    public class Material : Object { public int renderQueue = 2000; }
     public class Shader : Object { }
-    public class Renderer : Component { public Material material = new Material(); public bool enabled = true; }
+    public class Renderer : Component { public Material material = new Material(); }
     public class ParticleSystem : Component { public float emissionRate = 10f; public float startSize = 1f; }
-    public class AudioClip : Object { public float length = 1f; }
+    public class AudioClip : Object { }
     public class Font : Object { }
 
     public static class Resources
@@ -218,8 +186,6 @@ namespace UnityEngine
             if (result != null) { result.name = result.name == "" ? Path.GetFileName(path) : result.name; cache[key] = result; }
             return result;
         }
-        public static T[] LoadAll<T>(string path) where T : Object => new T[0];
-        public static void UnloadUnusedAssets() { }
     }
 
     public class AssetBundle : Object
@@ -229,8 +195,7 @@ namespace UnityEngine
         public bool Contains(string name) => assets.ContainsKey(name);
         public Object LoadAsset(string name) => assets.TryGetValue(name, out var o) ? o : null;
         public T LoadAsset<T>(string name) where T : Object => LoadAsset(name) as T;
-        public void Unload(bool all) { }
-        /// <summary>Set by the game side: turns downloaded bundle bytes into an AssetBundle.</summary>
+        /// <summary>Set by the host, the engine's bundle reader: turns downloaded bundle bytes into an AssetBundle.</summary>
         public static Func<byte[], AssetBundle> loader;
     }
 
@@ -244,7 +209,6 @@ namespace UnityEngine
         internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
         public void AddField(string name, string value) => fields.Add(new KeyValuePair<string, string>(name, value));
         public void AddField(string name, string value, Encoding e) => AddField(name, value);
-        public void AddField(string name, int value) => AddField(name, value.ToString());
         public byte[] data => Encoding.UTF8.GetBytes(string.Join("&", fields.Select(f => Uri.EscapeDataString(f.Key) + "=" + Uri.EscapeDataString(f.Value ?? ""))));
     }
 
@@ -255,14 +219,12 @@ namespace UnityEngine
         Task<(byte[] body, string error)> task;
         byte[] _bytes;
         string _error;
-        public string url { get; }
 
         public WWW(string url) : this(url, (byte[])null, null) { }
         public WWW(string url, WWWForm form) : this(url, form.data, new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }) { }
         public WWW(string url, byte[] postData) : this(url, postData, null) { }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
-            this.url = url;
             if (url.StartsWith("jar:file://") || url.StartsWith("file://"))
             {
                 string path = url.StartsWith("jar:") ? JarPath(url) : new Uri(url).LocalPath;
@@ -310,7 +272,6 @@ namespace UnityEngine
         public string error { get { Complete(); return _error; } }
         public byte[] bytes { get { Complete(); return _bytes ?? new byte[0]; } }
         public string text => Encoding.UTF8.GetString(bytes);
-        public float progress => isDone ? 1 : 0;
         public AssetBundle assetBundle => isDone && _error == null && AssetBundle.loader != null ? AssetBundle.loader(bytes) : null;
         public static string EscapeURL(string s) => Uri.EscapeDataString(s);
         public static WWW LoadFromCacheOrDownload(string url, int version) => new WWW(url);
@@ -324,23 +285,17 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public bool isLoaded => true;
     }
 
-    public enum LoadSceneMode { Single, Additive }
 
     public static class SceneManager
     {
         /// <summary>Set by the host: builds the named scene's objects.</summary>
         public static Action<string> sceneBuilder;
-        public static event Action<Scene, LoadSceneMode> sceneLoaded;
         static string active = "";
 
         public static Scene GetActiveScene() => new Scene { name = active };
         public static void LoadScene(string name) { Engine.pendingScene = name; }
-        public static void LoadScene(string name, LoadSceneMode mode) => LoadScene(name);
-        public static void LoadScene(int index) => LoadScene(index.ToString());
-        public static AsyncOperation LoadSceneAsync(string name) { LoadScene(name); return new AsyncOperation(); }
 
         /// <summary>Unloads the current scene (all but DontDestroyOnLoad roots) and builds the named one now.</summary>
         public static void Load(string name)
@@ -350,7 +305,6 @@ namespace UnityEngine.SceneManagement
             Time.LevelLoaded();
             Debug.Log("[Scene] " + name);
             sceneBuilder?.Invoke(name);
-            sceneLoaded?.Invoke(GetActiveScene(), LoadSceneMode.Single);
         }
     }
 }
