@@ -5,15 +5,6 @@ using Xunit;
 /// <summary>The match, driven as the console drives it: the joysticks' pointer handlers and the skill buttons.</summary>
 public class CombatTests
 {
-    static GameRun InMatch()
-    {
-        var run = GameRun.InTitle(setup: s => s.matchWillTime = 1);
-        run.Call("UITitle.PlayGameOnClick");
-        Assert.True(run.Until(() => run.Scene == "Map" && GameMain.Instance != null && GameMain.Instance.localPlayerActor != null, 10));
-        GameHost.Frames(2);
-        return run;
-    }
-
     static PlayerActor Player => GameMain.Instance.localPlayerActor;
 
     /// <summary>The console's index (Type#N) of the active object of type T on the slot holding itemId.</summary>
@@ -59,7 +50,7 @@ public class CombatTests
     [Fact]
     public void J25TheMoveJoystickWalksThePlayer()
     {
-        using (var run = InMatch())
+        using (var run = GameRun.InMatch())
         {
             Vector3 start = Player.transform.position;
             run.Call("Joystick.OnPointerDown 0,0");
@@ -78,7 +69,7 @@ public class CombatTests
     [Fact]
     public void J26ItemsArePickedUpStackedAndSwapped()
     {
-        using (var run = InMatch())
+        using (var run = GameRun.InMatch())
         {
             PickUp("handgun");
             Assert.Contains("UISkillButton(Clone)/numText: 15/60", run.Shown);
@@ -104,7 +95,7 @@ public class CombatTests
     [Fact]
     public void J27AShotHitsABotUsesAmmoAndCoolsDown()
     {
-        using (var run = InMatch())
+        using (var run = GameRun.InMatch())
         {
             PickUp("handgun");
             AIActor bot = BotAt(new Vector3(8, 0, 0));
@@ -125,7 +116,7 @@ public class CombatTests
     [Fact]
     public void J30J34KillingEveryBotWinsAndDropsTheirBoxes()
     {
-        using (var run = InMatch())
+        using (var run = GameRun.InMatch())
         {
             PickUp("handgun");
             foreach (AIActor bot in GameMain.Instance.aiActorDict.Values.ToList())
@@ -161,7 +152,7 @@ public class CombatTests
     [Fact]
     public void J29J34ABotShootsThePlayerDeadAndTheMatchIsLost()
     {
-        using (var run = InMatch())
+        using (var run = GameRun.InMatch())
         {
             Player.roleData.propDict[RolePropKey.Hp] = 30;
             AIActor bot = null;
@@ -176,7 +167,7 @@ public class CombatTests
     [Fact]
     public void J31OutsideTheRingHurts()
     {
-        using (var run = InMatch())
+        using (var run = GameRun.InMatch())
         {
             Player.transform.position = new Vector3(200, 15.05f, 450);
             GameHost.Wait(3.05f);
@@ -188,7 +179,7 @@ public class CombatTests
     [Fact]
     public void J28APotionCuresUnlessAimingInterruptsIt()
     {
-        using (var run = InMatch())
+        using (var run = GameRun.InMatch())
         {
             GameMain.Instance.DropReplaceWeapon(new Vector3(100, 0, 100), "potion_hp_1", 2);
             GameHost.Wait(0.2f);
@@ -212,7 +203,7 @@ public class CombatTests
     [Fact]
     public void J35ARemotePlayersShotHurtsAndOnlyTheLocalDeathEndsTheMatch()
     {
-        using (var run = InMatch())
+        using (var run = GameRun.InMatch())
         {
             // Another player's copy, as PUN makes it on this client: the prefab GameMain instantiates, owned by player 2.
             string prefab = Singleton<DataManager>.Instance.itemDataList.GetData(PlayerData.Instance.role_mine.modelID).var2;
@@ -239,7 +230,7 @@ public class CombatTests
     [Fact]
     public void J32AWallStopsABullet()
     {
-        using (var run = InMatch())
+        using (var run = GameRun.InMatch())
         {
             PickUp("handgun");
             Player.transform.position = new Vector3(200, 15.05f, 175);

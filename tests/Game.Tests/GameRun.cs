@@ -55,6 +55,22 @@ public class GameRun : IDisposable
         return run;
     }
 
+    /// <summary>A player in the Title scene who pressed Play, once the match has begun in the Map scene.</summary>
+    public static GameRun InMatch(Action<GameServer.Server> setup = null)
+    {
+        var run = InTitle(setup: s => { s.matchWillTime = 1; setup?.Invoke(s); });
+        run.Play();
+        return run;
+    }
+
+    /// <summary>Play from Title until the match has begun in the Map scene.</summary>
+    public void Play()
+    {
+        Call("UITitle.PlayGameOnClick");
+        Assert.True(Until(() => Scene == "Map" && GameMain.Instance != null && GameMain.Instance.localPlayerActor != null, 10));
+        GameHost.Frames(2);
+    }
+
     public GameServer.Role Role => server.accounts["ann@example.com"].role;
 
     /// <summary>Calls what a button does, as the host's console would.</summary>

@@ -5,20 +5,10 @@ using Xunit;
 
 public class MatchStartTests
 {
-    /// <summary>Play from Title: the lobby's battle begin, then the Map scene with the match started.</summary>
-    static GameRun InMatch()
-    {
-        var run = GameRun.InTitle(setup: s => s.matchWillTime = 1);
-        run.Call("UITitle.PlayGameOnClick");
-        Assert.True(run.Until(() => run.Scene == "Map" && GameMain.Instance != null && GameMain.Instance.localPlayerActor != null, 10));
-        GameHost.Frames(2);
-        return run;
-    }
-
     [Fact]
     public void PlayStartsAMatchAgainstNamedArmedBotsWithItemsAndARingPlan()
     {
-        using (var run = InMatch())
+        using (var run = GameRun.InMatch())
         {
             GameMain main = GameMain.Instance;
             PlayerActor player = main.localPlayerActor;
@@ -74,7 +64,7 @@ public class MatchStartTests
     [Fact]
     public void PingShowsAndTheBannerFollowsTheConnection()
     {
-        using (var run = InMatch())
+        using (var run = GameRun.InMatch())
         {
             Assert.Contains("GameInfo/pingLabelText: 10ms", run.Shown);
             Assert.Equal("icon_ping_green", GameMain.Instance.pingIcon.sprite.name);
@@ -91,7 +81,7 @@ public class MatchStartTests
     [Fact]
     public void BotsOfAnotherClientArriveThroughRpcs()
     {
-        using (var run = InMatch())
+        using (var run = GameRun.InMatch())
         {
             GameMain main = GameMain.Instance;
             string weapons = "{\"weapon\":{\"0\":{\"id\":\"handgun\",\"n\":20},\"1\":{\"id\":\"roll\",\"n\":-1}}}";

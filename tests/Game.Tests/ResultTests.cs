@@ -4,27 +4,12 @@ using Xunit;
 
 public class ResultTests
 {
-    /// <summary>Play from Title until the match has begun in the Map scene.</summary>
-    static void Play(GameRun run)
-    {
-        run.Call("UITitle.PlayGameOnClick");
-        Assert.True(run.Until(() => run.Scene == "Map" && GameMain.Instance != null && GameMain.Instance.localPlayerActor != null, 10));
-        GameHost.Frames(2);
-    }
-
-    static GameRun InMatch(System.Action<GameServer.Server> setup = null)
-    {
-        var run = GameRun.InTitle(setup: s => { s.matchWillTime = 1; setup?.Invoke(s); });
-        Play(run);
-        return run;
-    }
-
     static UIGameResult Result => GameMain.Instance.uiGameResult;
 
     [Fact]
     public void J36_ALostAndAWonMatchShowTheServersGoldAndTheExpBarMoves()
     {
-        using (var run = InMatch())
+        using (var run = GameRun.InMatch())
         {
             Result.gameObject.SetActive(true);
             Result.InitGameResult(false, 6, 2, 6, "Rex");
@@ -42,7 +27,7 @@ public class ResultTests
             run.Call("UIGameResult.OnCloseOnClick");
             Assert.True(run.Until(() => run.Scene == "Title"));
             GameHost.Frames(5);
-            Play(run);
+            run.Play();
             int gold = PlayerData.Instance.gold;
             GameMain.Instance.GameResult(true);
             GameHost.Wait(2);
@@ -63,7 +48,7 @@ public class ResultTests
     [Fact]
     public void J37_VideosForGoldAndStaminaRestartAndTheInterstitialEveryGame()
     {
-        using (var run = InMatch(s => s.ad["s_adGameNum"] = 1))
+        using (var run = GameRun.InMatch(s => s.ad["s_adGameNum"] = 1))
         {
             GameMain.Instance.GameResult(false, "Rex");
             GameHost.Wait(1);
@@ -80,7 +65,7 @@ public class ResultTests
             GameHost.Frames(5);
 
             run.Role.vitality = PlayerData.Instance.vitality = 10;
-            Play(run);
+            run.Play();
             GameMain.Instance.GameResult(false, "Rex");
             GameHost.Wait(1);
             Assert.True(Result.adVitIcon.gameObject.activeSelf);
@@ -110,8 +95,7 @@ public class ResultTests
             run.Call("UIGuideDialog.OnClickOK");
             Assert.True(run.Until(() => GameObject.Find("GuideMask(Clone)") != null));
             run.Call("EventTriggerListener.OnPointerClick 0,0");
-            run.Call("UITitle.PlayGameOnClick");
-            Assert.True(run.Until(() => run.Scene == "Map" && GameMain.Instance != null && GameMain.Instance.localPlayerActor != null, 10));
+            run.Play();
             Assert.Single(GameMain.Instance.aiActorDict);
             GameHost.Wait(5);
             Assert.Contains("guideStep1/continueText: Tap to continue", run.Shown);
