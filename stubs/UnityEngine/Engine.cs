@@ -35,7 +35,7 @@ namespace UnityEngine
         static readonly List<GameObject> roots = new List<GameObject>();
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<(MonoBehaviour mb, string method, float at, float rate)> invokes = new List<(MonoBehaviour, string, float, float)>();
+        static readonly List<(MonoBehaviour mb, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
         static readonly List<(Object obj, float at)> pendingDestroy = new List<(Object, float)>();
         static int loading;
         internal static string pendingScene;
@@ -322,7 +322,7 @@ namespace UnityEngine
 
         internal static void StopAllCoroutines(MonoBehaviour mb) { foreach (var c in coroutines.Where(c => c.owner == mb).ToList()) Finish(c); }
 
-        internal static void Invoke(MonoBehaviour mb, string method, float time, float rate) => invokes.Add((mb, method, Time.time + time, rate));
+        internal static void Invoke(MonoBehaviour mb, string method, float time) => invokes.Add((mb, method, Time.time + time));
         internal static void CancelInvoke(MonoBehaviour mb, string method) => invokes.RemoveAll(i => i.mb == mb && (method == null || i.method == method));
 
         static void RunInvokes()
@@ -330,9 +330,7 @@ namespace UnityEngine
             foreach (var inv in invokes.Where(i => Time.time >= i.at).ToList())
             {
                 if (!invokes.Remove(inv)) continue;
-                if (inv.mb.destroyed) continue;
-                if (inv.rate >= 0) invokes.Add((inv.mb, inv.method, inv.at + Math.Max(inv.rate, 1e-3f), inv.rate));
-                if (inv.mb.isActiveAndEnabled || inv.rate < 0) Call(inv.mb, inv.method, null);
+                if (!inv.mb.destroyed) Call(inv.mb, inv.method, null);
             }
         }
 

@@ -264,7 +264,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
         public void StopAllCoroutines() => Engine.StopAllCoroutines(this);
-        public void Invoke(string method, float time) => Engine.Invoke(this, method, time, -1);
+        public void Invoke(string method, float time) => Engine.Invoke(this, method, time);
         public void CancelInvoke() => Engine.CancelInvoke(this, null);
         public void CancelInvoke(string method) => Engine.CancelInvoke(this, method);
         public static void print(object message) => Debug.Log(message);
