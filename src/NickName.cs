@@ -24,13 +24,12 @@ public class NickNameDataList : AssetData<NickNameData> {
 
         List<NickNameData> temp = new List<NickNameData>();
 
-        // The int Range upper bound is exclusive and the lower bound is 1, so entry 0 is never
-        // picked. The list needs more than one entry.
-        int index1 = UnityEngine.Random.Range(1, nickDataBySex.Count);
+        // The int Range upper bound is exclusive, so any entry of the list can be picked.
+        int index1 = UnityEngine.Random.Range(0, nickDataBySex.Count);
         // The suffix and postfix indexes come from config counts but index the same list. Each
         // count must not exceed that list's length.
-        int index2 = UnityEngine.Random.Range(1, (int)Singleton<DataManager>.Instance.CurGlobalConfig.getConfig("player_name_suffixEn_count"));
-        int index3 = UnityEngine.Random.Range(1, (int)Singleton<DataManager>.Instance.CurGlobalConfig.getConfig("player_name_postfixEn_count"));
+        int index2 = UnityEngine.Random.Range(0, (int)Singleton<DataManager>.Instance.CurGlobalConfig.getConfig("player_name_suffixEn_count"));
+        int index3 = UnityEngine.Random.Range(0, (int)Singleton<DataManager>.Instance.CurGlobalConfig.getConfig("player_name_postfixEn_count"));
 
         NickNameData result_prefixEn = nickDataBySex[index1];
         temp.Add(result_prefixEn);

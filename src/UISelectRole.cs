@@ -50,9 +50,8 @@ public class UISelectRole : MonoBehaviour {
         S2CCreatRole s = SocketManager.ProtoBuf_Deserialize<S2CCreatRole>(msgData);
 
 		PlayerData.Instance.role_mine = s.roleInfo;
-		// The nickname is read back from the input field, so an edit made while waiting for the
-		// reply is what gets saved.
-		PlayerData.Instance.nickName = playerName.text;
+		// The nickname is the one the server created, whatever the input field holds now.
+		PlayerData.Instance.nickName = PlayerData.Instance.role_mine.nickName;
         PlayerData.Instance.vitality = PlayerData.Instance.role_mine.vatality;
         PlayerData.Instance.diamonds = 0;
         AnalyticsWrapper.Instance.LogEventFirst("fCreateRoleSucessful");

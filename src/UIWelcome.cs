@@ -103,14 +103,17 @@ public class UIWelcome : MonoBehaviour
         {
             Hashtable theHashTable = FCJson.jsonDecode(lastLoginInfo) as Hashtable;
             string loginMethod = theHashTable["loginMethod"] as string;
+            // AutoLogin doesn't log in a Facebook login again: its buttons stay to log in with.
+            if (loginMethod != "Facebook")
+            {
+                ShowLoginButtons(false);
+            }
             if (loginMethod == "Fast" || loginMethod == "Account_EvroLio_UI")
             {
                 bool active = U8SDKInterface.Instance.loginState == U8SDKInterface.LoginState.loggedOut &&
                               U8SDKInterface.Instance.SupportFeature("AlwaysKeepFastLogin");
                 FastLoginButton.gameObject.SetActive(active);
             }
-
-            ShowLoginButtons(false);
         }
 
         //check GDPR
@@ -181,18 +184,6 @@ public class UIWelcome : MonoBehaviour
         else
         {
             AutoLogin();
-        }
-
-        if (U8SDKInterface.Instance.loginState == U8SDKInterface.LoginState.loggedOut)
-        {
-            if (_lastLoginMethod == U8SDKInterface.LoginMethod.Fast ||
-                _lastLoginMethod == U8SDKInterface.LoginMethod.Google ||
-                _lastLoginMethod == U8SDKInterface.LoginMethod.Account_EvroLio_UI ||
-                _lastLoginMethod == U8SDKInterface.LoginMethod.QQ ||
-                _lastLoginMethod == U8SDKInterface.LoginMethod.WeChat)
-            {
-                this.OnClickLoginButton();
-            }
         }
     }
 
@@ -341,8 +332,9 @@ public class UIWelcome : MonoBehaviour
 
     public static string GetUDPassword(string udid)
     {
-        udid = udid.Remove(0, 1);
-        return Utils.Md5Encryt(string.Format("{0}EVROLIO", udid));
+        byte[] secret = new byte[16];
+        System.Security.Cryptography.RandomNumberGenerator.Create().GetBytes(secret);
+        return Utils.Md5Encryt(System.Convert.ToBase64String(secret));
     }
 
     private void OnClickStartButton()
@@ -399,6 +391,7 @@ public class UIWelcome : MonoBehaviour
     public void OnClickFacebookLoginButton()
     {
         isFacebookLoginButton = true;
+        isGoogleLoginButton = false;
 
         ssdk.Authorize(cn.sharesdk.unity3d.PlatformType.Facebook);
 
@@ -457,7 +450,7 @@ public class UIWelcome : MonoBehaviour
             print("fail! throwable stack = " + result["stack"] + "; error msg = " + result["msg"]);
             FastLoginButton.gameObject.SetActive(true);
             loginButton.gameObject.SetActive(true);
-            FacebookLoginButton.gameObject.SetActive(false);
+            FacebookLoginButton.gameObject.SetActive(true);
             GoogleLoginButton.gameObject.SetActive(true);
         }
         else if (state == cn.sharesdk.unity3d.ResponseState.Cancel)
@@ -465,7 +458,7 @@ public class UIWelcome : MonoBehaviour
             print("cancel !");
             FastLoginButton.gameObject.SetActive(true);
             loginButton.gameObject.SetActive(true);
-            FacebookLoginButton.gameObject.SetActive(false);
+            FacebookLoginButton.gameObject.SetActive(true);
             GoogleLoginButton.gameObject.SetActive(true);
         }
     }
@@ -546,7 +539,7 @@ public class UIWelcome : MonoBehaviour
 
             Dictionary<string, object> udParams = new Dictionary<string, object>();
             udParams.Add("way", _loginMethod == U8SDKInterface.LoginMethod.Fast ? 1 : 2);
-            AnalyticsWrapper.Instance.LogEventFirst("fLoginSucessful");
+            AnalyticsWrapper.Instance.LogEventFirst("fLoginSucessful", udParams);
 
             SocketManager.Instance.Connect();
             GetRoleInfo();

@@ -81,6 +81,7 @@ public class LoginTests
         {
             run.Call("UIWelcome.OnClickFastLogin");
             Assert.True(run.Until(() => GameRun.Find<UISelectRole>() != null));
+            Assert.NotEqual(UIWelcome.GetUDPassword("#guest"), UIWelcome.GetUDPassword("#guest"));
             run.Type("UISelectRole.playerName Annie");
             run.Call("UISelectRole.PlayOnClick");
             Assert.True(run.Until(() => run.Shown.Contains("This name is taken")));
@@ -117,6 +118,21 @@ public class LoginTests
     }
 
     [Fact]
+    public void SavedFacebookLoginKeepsTheLoginButtonThatLogsItIn()
+    {
+        Action seed = () => PlayerPrefs.SetString("LastLoginInfo",
+            "{\"username\":\"facebook_ann\",\"password\":\"\",\"loginMethod\":\"Facebook\",\"token\":\"t\"}");
+        using (var run = new GameRun(setup: s => s.CreateRole(s.CreateAccount("facebook_ann", "", "Facebook"), "Annie"), seed: seed))
+        {
+            Assert.Equal("Login", run.Scene);
+            Assert.True(GameRun.Find<UIWelcome>().loginButton.gameObject.activeSelf);
+            run.Call("UIWelcome.OnClickLoginButton");
+            Assert.True(run.Until(() => run.Scene == "Title"));
+            Assert.Equal("Annie", PlayerData.Instance.nickName);
+        }
+    }
+
+    [Fact]
     public void ForceUpdateSendsToTheStoreAndQuits()
     {
         using (var run = new GameRun(setup: s => s.needForceUpdate = 1))
@@ -144,13 +160,17 @@ public class LoginTests
         Environment.SetEnvironmentVariable("GAME_GDPR", "1");
         try
         {
-            using (var run = new GameRun())
+            Action seed = () => PlayerPrefs.SetString("LastLoginInfo", "{\"username\":\"ann@example.com\",\"password\":\"pass12\",\"loginMethod\":\"Account_EvroLio_UI\"}");
+            using (var run = new GameRun(setup: NewAccountWithRole, seed: seed))
             {
+                Assert.Equal("Login", run.Scene);
                 run.Call("AgreePanel.AgreeBtnClick");
                 Assert.NotNull(GameRun.Find<UserAgreementPanel>());
                 run.Call("UserAgreementPanel.ContinueBtnClick");
                 Assert.Equal(1, PlayerPrefs.GetInt("gdpr"));
                 Assert.Null(GameRun.Find<UserAgreementPanel>());
+                Assert.True(run.Until(() => run.Scene == "Title"));
+                Assert.Single(run.log, l => l.StartsWith("[U8SDK] login"));
             }
         }
         finally
