@@ -217,9 +217,12 @@ public class AIActor : Role
     //根据agent更新自己的位置
     private void Move()
     {
-        // The agent runs on a separate object and only supplies position and rotation.
-        // nextPosition is written back so the agent follows the bot after other movement, such as
-        // rolling.
+        // The agent runs on a separate object and only supplies position and rotation. While the
+        // bot rolls it moves itself, and RollLogic puts the agent back on it when the roll ends.
+        if (isRoll)
+        {
+            return;
+        }
         myTransform.position = agentObj.transform.position;
         actor.myTransform.rotation = agentObj.transform.rotation;
 
@@ -285,7 +288,7 @@ public class AIActor : Role
                 }
             }
 
-            _elapsedTime += Time.deltaTime;
+            _elapsedTime += 0.5f;
         }
     }
 
@@ -502,9 +505,9 @@ public class AIActor : Role
     //检查毒圈方法
     private void CheckSafeRegionLogic()
     {
-        // This is the distance still to cover to enter the small ring, truncated to whole units.
-        // Example: 23.7 from the centre with radius 20 gives 3.
-        int needRunDistance = (int)(Vector3.Distance(myTransform.position, Singleton<PoisonRingManager>.Instance.sPosSpr.transform.position) - (Singleton<PoisonRingManager>.Instance.smallRingInfoData.radius));//需要跑进毒圈的距离
+        // This is the distance still to cover to enter the small ring. Example: 23.7 from the
+        // centre with radius 20 gives 3.7.
+        float needRunDistance = (Vector3.Distance(myTransform.position, Singleton<PoisonRingManager>.Instance.sPosSpr.transform.position) - (Singleton<PoisonRingManager>.Instance.smallRingInfoData.radius));//需要跑进毒圈的距离
     
         if (needRunDistance >= 0.5f)
         {
@@ -897,6 +900,8 @@ public class AIActor : Role
             foreach (int key in aiKeyList)
             {
                 GameMain.Instance.aiActorDict.Remove(key);
+                GameMain.Instance.localPlayerActor.aiIdList.Remove(key);
+                GameMain.Instance.localPlayerActor.otherAiIdList.Remove(key);
             }
             GameMain.Instance.RefreshKillNumber();
             GameMain.Instance.RefreshAliveNum();

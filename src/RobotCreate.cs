@@ -55,13 +55,12 @@ public class RobotCreateList : AssetData<RobotCreateData>
         RobotCreateData result = null;
 
         List<RobotCreateData> temp = GetRobotCreateDatasByDeathNum(deathNum);
-        // If no row matches the starting death count or anything below it, this loop never ends.
-        while (temp.Count == 0)
+        // With no row at the starting death count or anything below it down to 0, temp ends null.
+        while (temp != null && temp.Count == 0)
         {
             deathNum--;
-            temp = GetRobotCreateDatasByDeathNum(deathNum);
+            temp = deathNum < 0 ? null : GetRobotCreateDatasByDeathNum(deathNum);
         }
-        // The temp list is never null here, so this branch cannot be reached.
         if (temp == null)
         {
             result = dataList[dataList.Count - 1];

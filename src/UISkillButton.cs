@@ -60,6 +60,7 @@ public class UISkillButton : MonoBehaviour {
     /// </summary>
     private void ResetSkillInfo () {
         itemId = replaceMapCell.itemData.id;
+        numText.gameObject.SetActive (DataManager.Instance.itemDataList.itemDict[itemId].type != EnumItemType.Skill || float.Parse (DataManager.Instance.itemDataList.itemDict[itemId].var2) != -1);
 
         if (DataManager.Instance.itemDataList.itemDict[itemId].type == EnumItemType.Skill) {
             int skillId = DataManager.Instance.itemDataList.itemDict[itemId].var1;

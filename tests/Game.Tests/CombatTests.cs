@@ -173,6 +173,10 @@ public class CombatTests
             GameHost.Wait(3.05f);
             Assert.Equal(94, Hp(Player));
             Assert.True(GameMain.Instance.poisonEffect.activeSelf);
+            AIActor bot = GameMain.Instance.aiActorDict.Values.First();
+            bot.transform.position = bot.agentObj.transform.position = Player.transform.position;
+            GameHost.Wait(6);
+            Assert.True(Hp(bot) < 100);
         }
     }
 

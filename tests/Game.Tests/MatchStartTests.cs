@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -35,6 +36,17 @@ public class MatchStartTests
             Assert.Equal("Map", run.Scene);
             Assert.DoesNotContain("Exception:", run.Log);
         }
+    }
+
+    /// <summary>With no bot row at the player's death count or below it, the table's last row serves.</summary>
+    [Fact]
+    public void ABotTableWithoutThePlayersDeathCountFallsBackToItsLastRow()
+    {
+        var list = new RobotCreateList();
+        list.ParseRawManual("[{\"id\": 4, \"winNum\": 9, \"sumNum\": 9, \"kd\": 1, \"death\": 3, \"robotTypeID\": \"normal\"}]");
+        var pick = Task.Run(() => list.GetRobotCreateData(0, 0, 0, 0));
+        Assert.True(pick.Wait(5000));
+        Assert.Equal(4, pick.Result.id);
     }
 
     /// <summary>Each client lays the items and plans the ring from the battle's seed, so all see the same.</summary>
