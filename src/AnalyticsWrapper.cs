@@ -332,7 +332,11 @@ public class AnalyticsWrapper : MonoBehaviour {
 
     void OnDestroy()
     {
-		// Leaves Instance null, so callers that run after destruction must check it.
-		_instance = null;
+		// Leaves Instance null, so callers that run after destruction must check it; a wrapper
+		// that has replaced this one stays the Instance.
+		if (_instance == this)
+		{
+			_instance = null;
+		}
 	}
 }

@@ -37,6 +37,7 @@ public class HotManager : MonoBehaviour
             var bundle = www.assetBundle;
             Singleton<DataManager>.Instance.InitAssetsBundleData(bundle);
         }
+        www.Dispose();
     }
 
     void DeleteFile(string path, string name)

@@ -18,11 +18,12 @@ public class LogInfo : MonoBehaviour {
 	private void ClearAllGridElements()
 	{
 		// Destroy is deferred to the end of the frame, so indexing children while looping stays
-		// valid.
+		// valid; the rows then leave the grid at once, so its layout no longer counts them.
 		for (int i = 0; i < grid.transform.childCount; i++)
 		{
 			Destroy(grid.transform.GetChild(i).gameObject);
 		}
+		grid.transform.DetachChildren();
 		grid.Reposition();
 	}
 
@@ -37,5 +38,6 @@ public class LogInfo : MonoBehaviour {
 			LogItem item = go.GetComponent<LogItem>();
 			item.InitLogItem(s);
 		}
+		grid.Reposition();
 	}
 }

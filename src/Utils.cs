@@ -241,6 +241,8 @@ public static class Utils
 	{
 	    using (WWW checkFile = new WWW(Utils.GetStreamingAssetUrl(fileName)))
 	    {
+	        // The error is known only once the read has finished.
+	        while (!checkFile.isDone) { }
 	        return string.IsNullOrEmpty(checkFile.error);
 	    }
 	}
@@ -543,7 +545,7 @@ public static class Utils
     public static string GetCountryName(string json) {
         Hashtable ht = FCJson.jsonDecode(json) as Hashtable;
 
-        if (ht.ContainsKey("retCode"))
+        if (ht != null && ht.ContainsKey("retCode"))
         {
             string code = ht["retCode"] as string;
 

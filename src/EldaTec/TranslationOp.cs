@@ -51,8 +51,10 @@ public static class TranslationOp
         }
     }
 
-    public static Dictionary<string,TranslateDate> mAllTranslate = new Dictionary<string, TranslateDate>();
+    // Worker threads store their results while the main thread asks for others.
+    public static System.Collections.Concurrent.ConcurrentDictionary<string,TranslateDate> mAllTranslate = new System.Collections.Concurrent.ConcurrentDictionary<string, TranslateDate>();
 
+    [ThreadStatic]
     public static TranslationData mData;
     public static string translationResult(string source, string from, string to)
     {
@@ -61,8 +63,8 @@ public static class TranslationOp
 
     /// <summary>
     /// Masks tags and symbols the translation service would alter, calls it, then joins the
-    /// returned segments with newlines and restores the masks. Writes into the shared mData, so
-    /// concurrent calls overwrite each other's result.
+    /// returned segments with newlines and restores the masks. Writes into mData, which each
+    /// thread holds for itself.
     /// </summary>
     public static TranslationData translation(string source, string from, string to) {
         mData = new TranslationData();
@@ -184,9 +186,11 @@ public static class TranslationOp
         WebClient wc = new WebClient();
         try {
             strRes = wc.DownloadString(urlsb.ToString());
-        } catch {
+        } catch (Exception e) {
             strRes = string.Empty;
+            error = e.Message;
         }
+        wc.Dispose();
         return strRes;
     }
 
@@ -222,7 +226,7 @@ public static class TranslationOp
     {
         TranslateDate TranDate = (TranslateDate)Gameobjeect;
         TranDate.Result = translationResult(TranDate.mSourse, TranDate.mFrome, TranDate.mTo);
-        // Reads the shared mData, which another translation thread may already have replaced.
+        // Reads this thread's mData, which translationResult has just filled.
         TranDate.mFrome = mData.from;
         if (TranDate.mGameCallBack != null)
         {
@@ -230,8 +234,15 @@ public static class TranslationOp
             TranDate.mGameCallBack(TranDate.mSourse, TranDate.Result, TranDate.mFrome,TranDate.ID);
         }
         // The entry is stored after the callback, so a lookup made from inside the callback still
-        // finds it pending.
-        mAllTranslate[TranDate.ID] = TranDate;
+        // finds it pending. A failed request is not kept, so the id can be asked for again.
+        if (string.IsNullOrEmpty(mData.error))
+        {
+            mAllTranslate[TranDate.ID] = TranDate;
+        }
+        else
+        {
+            mAllTranslate.TryRemove(TranDate.ID, out _);
+        }
     }
 
     private static string GetMD5WithString(string input)

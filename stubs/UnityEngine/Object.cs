@@ -162,6 +162,7 @@ namespace UnityEngine
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
         public void SetParent(Transform p) => SetParent(p, true);
+        public void DetachChildren() { while (children.Count > 0) children[0].SetParent(null); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == parentT) return;

@@ -105,6 +105,8 @@ public class ServiceTests
             Assert.Equal("欧洲 亚洲 100%", data.dst);
             Assert.Equal("en", data.from);
             Assert.Equal("Not enough coins", EldaTec.TranslationOp.translationResult("金币不足", "zh", "en"));
+            Environment.SetEnvironmentVariable("GAME_TRANSLATE_URL", "http://127.0.0.1:1/translate");
+            Assert.NotEmpty(EldaTec.TranslationOp.translation("Europe", "en", "zh").error);
         }
         finally
         {
@@ -126,10 +128,12 @@ public class ServiceTests
             log.grid = log.GetComponent<UIGrid>();
             log.logItem = template;
             log.InitLogInfo(new List<string> { "Ann hit Bob", "Bob fled" });
-            log.InitLogInfo(new List<string> { "Ann won" });
+            Assert.Equal(200f, log.transform.GetChild(1).localPosition.x);
+            log.InitLogInfo(new List<string> { "Ann won", "Bob lost" });
+            Assert.Equal(200f, log.transform.GetChild(1).localPosition.x);
             GameHost.Frames(1);
             Assert.Equal("Ann won", log.GetComponentInChildren<LogItem>().logLabel.text);
-            Assert.Equal(1, log.transform.childCount);
+            Assert.Equal(2, log.transform.childCount);
 
             GameObject effect = new GameObject("effect");
             new GameObject("glow", typeof(Renderer)).transform.SetParent(effect.transform);
