@@ -300,7 +300,7 @@ public class DayToDayPanel : MonoBehaviour, IEnhancedScrollerDelegate
     {
         // Uses the slider as the source of truth: a value of 0.6 gives 60, which is then compared
         // with the chest's threshold.
-        if (progressBarSlider.value * 100 >= awardLimit)
+        if (Mathf.RoundToInt(progressBarSlider.value * 100) >= awardLimit)
         {
             // Type 1 is a chest claim and type 2 is a task claim. The reply handler branches on
             // these same values.
@@ -313,12 +313,13 @@ public class DayToDayPanel : MonoBehaviour, IEnhancedScrollerDelegate
         C2SGetReward com2GetReward = new C2SGetReward();
         com2GetReward.type = type;
         com2GetReward.id = id;
-        // The id is stored for the reply handler. One field serves both task and chest claims, and
-        // boxId holds the chest separately.
-        taskId = id;
-        // Moves the claimed id to the bottom of the list before the server answers. For a chest id
-        // this may reorder any task whose id happens to be equal.
-        UpdateLocalList(taskId);
+        // A task id is stored for the reply handler and the task moves to the bottom of the list
+        // before the server answers; boxId holds a chest separately.
+        if (type == 2)
+        {
+            taskId = id;
+            UpdateLocalList(taskId);
+        }
         SocketManager.Instance.SendMessage(ProtocolCommand.protobuf_GetReward, com2GetReward);
     }
     private void CallBack_Protobuf_GetReward(byte[] _msgData)
@@ -359,7 +360,7 @@ public class DayToDayPanel : MonoBehaviour, IEnhancedScrollerDelegate
                     diamond = taskLocal[i].diamond;
                     // Reads the slider before it is advanced on the line below, so the label shows
                     // the old total plus this task's points.
-                    int _number = (int)(progressBarSlider.value * 100);
+                    int _number = Mathf.RoundToInt(progressBarSlider.value * 100);
                     _number += taskLocal[i].activeValue;
                     currentProgress.text = "<color=#292831FF>" + Localization.Get("IDS_NAME_TODAY_ACTIVITY") + "</color><color=#6EC487FF>" + (_number).ToString() + "</color>";
                     progressBarSlider.value += taskLocal[i].activeValue / 100f;
@@ -367,7 +368,7 @@ public class DayToDayPanel : MonoBehaviour, IEnhancedScrollerDelegate
             }
             // Re-evaluates chest buttons against the new total and the opened-chest list, which
             // may have been extended locally.
-            ShowProgress(progressBarSlider.value * 100, boxServe);
+            ShowProgress(Mathf.RoundToInt(progressBarSlider.value * 100), boxServe);
         }
         // Only non-zero rewards are listed, so the list holds between zero and four entries. The
         // item ids double as sprite names under UI/Task.

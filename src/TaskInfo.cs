@@ -153,13 +153,17 @@ public class TaskInfo : EnhancedUI.EnhancedScroller.EnhancedScrollerCellView
                 }
                 else
                 {
-                    // With activity but no money and no diamond, slots 2–4 are not hidden in this
-                    // branch, so a reused row keeps whatever those slots showed before.
                     if (taskData.diamond != 0)
                     {
                         actImage.overrideSprite = Resources.Load("UI/Task/zuanshi", typeof(Sprite)) as Sprite;
                         actText.text = Localization.Get("X" + taskData.diamond.ToString());
                         awardPanel2.SetActive(true);
+                        awardPanel3.SetActive(false);
+                        awardPanel4.gameObject.SetActive(false);
+                    }
+                    else
+                    {
+                        awardPanel2.SetActive(false);
                         awardPanel3.SetActive(false);
                         awardPanel4.gameObject.SetActive(false);
                     }

@@ -29,6 +29,7 @@ public class TimerManager : Singleton<TimerManager>
     void Update()
     {
         UpdateTimer();
+        UpdateIdleTime();
     }
 
     void UpdateTimer()
@@ -69,7 +70,7 @@ public class TimerManager : Singleton<TimerManager>
     }
 
     /// <summary>
-    /// Touches reset the idle counter here, but nothing shown calls this method.
+    /// Touches reset the idle counter here, every frame.
     /// </summary>
     void UpdateIdleTime()
     {

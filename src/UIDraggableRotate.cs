@@ -6,7 +6,7 @@ public class UIDraggableRotate : MonoBehaviour,IBeginDragHandler,IDragHandler,IE
 {
     public Transform _targetTransform;
 
-    public Transform TargetTransform { set { _targetTransform = value; } }
+    public Transform TargetTransform { set { _targetTransform = target = value; } }
 
     public Transform target;
     // Use this for initialization
@@ -30,7 +30,8 @@ public class UIDraggableRotate : MonoBehaviour,IBeginDragHandler,IDragHandler,IE
         if (_targetTransform != null && target != null)
         {
             // Horizontal drag spins target about world up; dragging right turns it left. Nothing
-            // moves unless _targetTransform is also set, though only target rotates.
+            // moves unless _targetTransform is also set, though only target rotates; TargetTransform
+            // sets both.
             target.Rotate(Vector3.down * eventData.delta.x,Space.World);
         }
         

@@ -36,6 +36,7 @@ public class UIPlayerPropChange : MonoBehaviour {
         } else {
             propChangeNum.text = "-" + Mathf.Abs (changePropNum);
         }
+        StopAllCoroutines ();
         StartCoroutine (HideChangeProp ());
     }
 

@@ -172,7 +172,7 @@ public class UITitle : MonoBehaviour
         headFrame.sprite = Resources.Load(("UI/ugui/HeadFrame/" + Singleton<DataManager>.Instance.itemDataList.GetData(PlayerData.Instance.role_mine.headFrame).icon), typeof(Sprite)) as Sprite;
         draggableRotateTarget.target = modelGo.transform;
 
-        // Subscribed on every enable with no matching unsubscribe, so handlers can accumulate.
+        // Subscribed on every enable; OnDisable takes it off again.
         uiLobby.CloseLobbyCallback += this.CloseLobbyCallback;
 
         GetCurrentRankInfo();
@@ -239,6 +239,7 @@ public class UITitle : MonoBehaviour
         {
             Singleton<TimerManager>.Instance.OnTimerBySecond -= this.OnTimerBySecond;
         }
+        uiLobby.CloseLobbyCallback -= this.CloseLobbyCallback;
     }
 
     /// <summary>

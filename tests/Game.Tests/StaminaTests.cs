@@ -19,6 +19,13 @@ public class StaminaTests
             GameHost.Wait(300);
             Assert.Contains("Canvas/UIManager/vitalityText: 26/30", run.Shown);
             Assert.Contains("Countdown/timeText: 04:5", run.Shown);
+
+            int idle = 0;
+            Singleton<TimerManager>.Instance.OnIdle10Seconds += () => idle++;
+            Input.touches.Add(new Touch());
+            GameHost.Wait(12);
+            Input.touches.Clear();
+            Assert.Equal(0, idle);
         }
     }
 

@@ -20,6 +20,9 @@ public class TaskTests
             var rows = UnityEngine.Object.FindObjectsOfType<TaskInfo>();
             Assert.Equal(new[] { 104, 101, 102, 103 }, rows.Select(r => r.taskId));
             Assert.Equal(new[] { true, true, false, false }, rows.Select(r => r.receiveButton.activeSelf));
+            rows[2].ShowTaskInfoData(new TaskData { id = 105, questName = "IDS_NAME_QUEST_101", questDes = "IDS_DES_QUEST_101", count = 1, activeValue = 20 }, rows[2].changeTasks, 1);
+            Assert.Equal(new[] { true, false, false, false }, new[] { rows[2].awardPanel1, rows[2].awardPanel2, rows[2].awardPanel3, rows[2].awardPanel4 }.Select(p => p.activeSelf));
+            rows[2].ShowTaskInfoData(DataManager.Instance.taskList.dataList.First(t => t.id == 102), rows[2].changeTasks, 1);
 
             run.Call("TaskInfo.OnClickReceive");
             Assert.True(run.Until(() => run.Shown.Contains("Canvas/Task/goldNumber: 100")));

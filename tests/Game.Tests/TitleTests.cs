@@ -19,6 +19,10 @@ public class TitleTests
             Assert.NotNull(model.GetComponent<PlayerPreview>());
             run.Call("UIDraggableRotate.OnDrag 90,0");
             Assert.Equal(270f, model.eulerAngles.y, 1);
+            Transform box = new GameObject("box").transform;
+            GameRun.Find<UIDraggableRotate>().TargetTransform = box;
+            run.Call("UIDraggableRotate.OnDrag 90,0");
+            Assert.Equal(270f, box.eulerAngles.y, 1);
         }
     }
 
