@@ -8,7 +8,7 @@ public class GameLogicManager : Singleton<GameLogicManager>
     public string netState = string.Empty;
     public bool isRestGame = false;
     public bool isAutoRefreshProp = true;
-    public Dictionary<int, int> dic = new Dictionary<int, int>();
+    public Dictionary<int, int> rankRedDots = new Dictionary<int, int>();
 
     void Start()
     {
@@ -99,9 +99,9 @@ public class GameLogicManager : Singleton<GameLogicManager>
         heartTime += delayTime;
         // Sends a ping every 60 seconds while connected; subtracting keeps leftover time so the
         // interval does not drift.
-        if (heartTime >= 60)
+        if (heartTime >= Const.HeartPingTime)
         {
-            heartTime -= 60;
+            heartTime -= Const.HeartPingTime;
             ProtoCode.C2SPING sendPing = new ProtoCode.C2SPING();
             SocketManager.Instance.SendMessage(ProtocolCommand.protobuf_Ping, sendPing);
         }
@@ -214,33 +214,33 @@ public class GameLogicManager : Singleton<GameLogicManager>
     {
         // Cleared on each notice so the set holds only the flags in this message; keys 1 to 4 are
         // the four ranking categories.
-        dic.Clear();
+        rankRedDots.Clear();
         S2CGetRankRedPoint redDot = SocketManager.ProtoBuf_Deserialize<S2CGetRankRedPoint>(msgData);
         if (redDot.todayEat == 1)
         {
-            AddDic(1);
+            AddRankRedDot(1);
         }
         if (redDot.todaykill == 1)
         {
-            AddDic(2);
+            AddRankRedDot(2);
         }
         if (redDot.weekEat == 1)
         {
-            AddDic(3);
+            AddRankRedDot(3);
         }
         if (redDot.weekKill == 1)
         {
-            AddDic(4);
+            AddRankRedDot(4);
         }
         if (RankListController.instance != null)
         {
-            RankListController.instance.IsShowRedDot(dic);
+            RankListController.instance.IsShowRedDot(rankRedDots);
             RankListController.instance.rankAwardButton.GetComponent<RankAwardButton>().IsShowRedButton();
         }
         if (Singleton<UIManager>.Instance != null)
         {
             // The main red dot shows whenever any category is set.
-            Singleton<UIManager>.Instance.redDot.SetActive(dic.Count == 0 ? false : true);
+            Singleton<UIManager>.Instance.redDot.SetActive(rankRedDots.Count != 0);
         }
 
 
@@ -251,11 +251,11 @@ public class GameLogicManager : Singleton<GameLogicManager>
     /// <summary>
     /// Ignores repeated keys so a flag counts once.
     /// </summary>
-    void AddDic(int key)
+    void AddRankRedDot(int key)
     {
-        if (!dic.ContainsKey(key))
+        if (!rankRedDots.ContainsKey(key))
         {
-            dic.Add(key, 1);
+            rankRedDots.Add(key, 1);
         }
     }
     public void Broadcast()

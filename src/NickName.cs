@@ -40,16 +40,11 @@ public class NickNameDataList : AssetData<NickNameData> {
         NickNameData result_postfixEn = nickDataBySex[index3];
         temp.Add(result_postfixEn);
 
-        string strNickName = string.Empty;
-
-        strNickName = string.Format("{0}{1}{2}", temp[0].prefixEn, temp[1].suffixEn, temp[2].postfixEn);
-        return strNickName;
+        return string.Format("{0}{1}{2}", temp[0].prefixEn, temp[1].suffixEn, temp[2].postfixEn);
     }
 
     private List<NickNameData> GetNickDataListBySex(int sex)
     {
-        List<NickNameData> result = dataList.FindAll((NickNameData data) => { return data.sex == sex; });
-
-        return result;
+        return dataList.FindAll((NickNameData data) => { return data.sex == sex; });
     }
 }

@@ -9,6 +9,6 @@ public class RankAwardButton : MonoBehaviour
 
     public void IsShowRedButton()
     {
-        redDot.SetActive(Singleton<GameLogicManager>.Instance.dic.Count > 0);
+        redDot.SetActive(Singleton<GameLogicManager>.Instance.rankRedDots.Count > 0);
     }
 }

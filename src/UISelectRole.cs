@@ -1,5 +1,4 @@
 using ProtoCode;
-using ProtoBuf;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -37,7 +36,7 @@ public class UISelectRole : MonoBehaviour {
             C2SCreatRole code = new C2SCreatRole();
             code.accountId = PlayerData.Instance.uid;
             code.nickName = name; 
-			SocketManager.Instance.SendMessage(ProtocolCommand.protobuf_CreatRole, (IExtensible)code);
+			SocketManager.Instance.SendMessage(ProtocolCommand.protobuf_CreatRole, code);
 		}
 	}
 

@@ -183,7 +183,7 @@ public class UITitle : MonoBehaviour
             Singleton<GameLogicManager>.Instance.isRestGame = false;
             JoinLobby();
         }
-        Singleton<UIManager>.Instance.redDot.SetActive(!(Singleton<GameLogicManager>.Instance.dic.Count == 0));
+        Singleton<UIManager>.Instance.redDot.SetActive(!(Singleton<GameLogicManager>.Instance.rankRedDots.Count == 0));
         SetADText();
     }
 

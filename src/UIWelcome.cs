@@ -117,9 +117,7 @@ public class UIWelcome : MonoBehaviour
         }
 
         //check GDPR
-        bool isGDPR = false;
-        //GDPR
-        isGDPR = CMPGDPRUtils.Instance.checkIsGDPREnforcedCountry();
+        bool isGDPR = CMPGDPRUtils.Instance.checkIsGDPREnforcedCountry();
         if (isGDPR)
         {
             int gdpr = PlayerPrefs.GetInt("gdpr", 0);
@@ -492,12 +490,11 @@ public class UIWelcome : MonoBehaviour
         if (htLogin != null)
         {
             PlayerData.Instance.htLogin = htLogin;
-            C2SLogin c2sLoginTest = new C2SLogin();
-            string loginInfo = FCJson.jsonEncode(htLogin);
-            c2sLoginTest.LoginInfo = loginInfo;
+            C2SLogin c2sLogin = new C2SLogin();
+            c2sLogin.LoginInfo = FCJson.jsonEncode(htLogin);
 
             Singleton<UIMessageBox>.Instance.ShowLoadingMessage();
-            HttpManager.Instance.SendMessage(ProtocolCommand.protobuf_Login, c2sLoginTest, Callback_Login, false);
+            HttpManager.Instance.SendMessage(ProtocolCommand.protobuf_Login, c2sLogin, Callback_Login, false);
         }
     }
 
@@ -630,9 +627,9 @@ public class UIWelcome : MonoBehaviour
         Singleton<UIMessageBox>.Instance.StopLoadingMessage();
 
         PlayerData.Instance.itemDict.Clear();
-        S2CEnterGame loginResponse = SocketManager.ProtoBuf_Deserialize<S2CEnterGame>(_msgData);
-        PlayerData.Instance.photonAppId = loginResponse.photonStr;
-        foreach (ItemInfo info in loginResponse.item)
+        S2CEnterGame enterGameResponse = SocketManager.ProtoBuf_Deserialize<S2CEnterGame>(_msgData);
+        PlayerData.Instance.photonAppId = enterGameResponse.photonStr;
+        foreach (ItemInfo info in enterGameResponse.item)
         {
             if (!PlayerData.Instance.itemDict.ContainsKey(info.itemID))
             {
@@ -648,16 +645,16 @@ public class UIWelcome : MonoBehaviour
     private void CallBack_Protobuf_GetRoles(byte[] _msgData)
     {
         Singleton<UIMessageBox>.Instance.StopLoadingMessage();
-        S2CGetRoles login_msg = SocketManager.ProtoBuf_Deserialize<S2CGetRoles>(_msgData);
+        S2CGetRoles roles_msg = SocketManager.ProtoBuf_Deserialize<S2CGetRoles>(_msgData);
 
-        if (login_msg.roleInfo.Count == 0)
+        if (roles_msg.roleInfo.Count == 0)
         {
             UISelectRole.SetActive(true);
             PlayerData.Instance.vitality = PlayerData.Instance.vitMaxValue;
         }
         else
         {
-            PlayerData.Instance.role_mine = login_msg.roleInfo[0];
+            PlayerData.Instance.role_mine = roles_msg.roleInfo[0];
             PlayerData.Instance.vitality = PlayerData.Instance.role_mine.vatality;
             PlayerData.Instance.nickName = PlayerData.Instance.role_mine.nickName;
             PlayerData.Instance.diamonds = 0;

@@ -22,8 +22,8 @@ public class ServerPushTests
             Assert.True(run.Until(() => run.Shown.Contains("Not enough stamina (2003)")));
 
             run.server.Push(roleId, ProtocolCommand.protobuf_RedDot, new S2CGetRankRedPoint { todaykill = 1, weekEat = 1 });
-            Assert.True(run.Until(() => Singleton<GameLogicManager>.Instance.dic.Count == 2));
-            Assert.True(Singleton<GameLogicManager>.Instance.dic.ContainsKey(2) && Singleton<GameLogicManager>.Instance.dic.ContainsKey(3));
+            Assert.True(run.Until(() => Singleton<GameLogicManager>.Instance.rankRedDots.Count == 2));
+            Assert.True(Singleton<GameLogicManager>.Instance.rankRedDots.ContainsKey(2) && Singleton<GameLogicManager>.Instance.rankRedDots.ContainsKey(3));
         }
     }
 
