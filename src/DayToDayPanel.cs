@@ -83,9 +83,9 @@ public class DayToDayPanel : MonoBehaviour, IEnhancedScrollerDelegate
     public void GetTaskData(int type)
     {
         Singleton<UIMessageBox>.Instance.ShowLoadingMessage();
-        C2STaskInfo test = new C2STaskInfo();
-        test.type = type;
-        SocketManager.Instance.SendMessage(ProtocolCommand.protobuf_TaskInfo, test);
+        C2STaskInfo taskInfoRequest = new C2STaskInfo();
+        taskInfoRequest.type = type;
+        SocketManager.Instance.SendMessage(ProtocolCommand.protobuf_TaskInfo, taskInfoRequest);
     }
 
     /// <summary>
@@ -95,11 +95,11 @@ public class DayToDayPanel : MonoBehaviour, IEnhancedScrollerDelegate
     private void CallBack_Protobuf_TaskInfo(byte[] msgData)
     {
         Singleton<UIMessageBox>.Instance.StopLoadingMessage();
-        var test = SocketManager.ProtoBuf_Deserialize<S2CTaskInfo>(msgData);
+        var taskInfoReply = SocketManager.ProtoBuf_Deserialize<S2CTaskInfo>(msgData);
         // Runs before taskServe is replaced, so chest state is drawn from the new activity count
         // even if task sorting fails.
-        ShowProgress(test.activityCount, test.boxIDs);
-        taskServe = test.taskInfos;
+        ShowProgress(taskInfoReply.activityCount, taskInfoReply.boxIDs);
+        taskServe = taskInfoReply.taskInfos;
         // Server tasks are processed in order, and each later one is moved after the earlier ones.
         // The last claimed task ends up at the very bottom and the last claimable task at the very
         // top.
@@ -310,9 +310,9 @@ public class DayToDayPanel : MonoBehaviour, IEnhancedScrollerDelegate
     public void ClickSendMessage(int type, int id)
     {
         Singleton<UIMessageBox>.Instance.ShowLoadingMessage();
-        C2SGetReward com2GetReward = new C2SGetReward();
-        com2GetReward.type = type;
-        com2GetReward.id = id;
+        C2SGetReward c2sGetReward = new C2SGetReward();
+        c2sGetReward.type = type;
+        c2sGetReward.id = id;
         // A task id is stored for the reply handler and the task moves to the bottom of the list
         // before the server answers; boxId holds a chest separately.
         if (type == 2)
@@ -320,18 +320,18 @@ public class DayToDayPanel : MonoBehaviour, IEnhancedScrollerDelegate
             taskId = id;
             UpdateLocalList(taskId);
         }
-        SocketManager.Instance.SendMessage(ProtocolCommand.protobuf_GetReward, com2GetReward);
+        SocketManager.Instance.SendMessage(ProtocolCommand.protobuf_GetReward, c2sGetReward);
     }
     private void CallBack_Protobuf_GetReward(byte[] _msgData)
     {
         // get reward
         Singleton<UIMessageBox>.Instance.StopLoadingMessage();
-        var test = SocketManager.ProtoBuf_Deserialize<S2CGetReward>(_msgData);
-        int yolk = 0;
+        var rewardReply = SocketManager.ProtoBuf_Deserialize<S2CGetReward>(_msgData);
+        int exp = 0;
         int act = 0;
         int money = 0;
         int diamond = 0;
-        if (test.type == 1)
+        if (rewardReply.type == 1)
         { //开宝箱
             for (int i = 0; i < livenessLocal.Count; i++)
             {
@@ -339,7 +339,7 @@ public class DayToDayPanel : MonoBehaviour, IEnhancedScrollerDelegate
                 {
                     // Assumes each chest's award string lists the money entry first and the second
                     // reward after it, with at least two entries.
-                    yolk = livenessLocal[i].awardList[1].amount;
+                    exp = livenessLocal[i].awardList[1].amount;
                     money = livenessLocal[i].awardList[0].amount;
                     awardButtonList[i].gameObject.SetActive(false);
                     awardImageList[i].gameObject.SetActive(true);
@@ -348,13 +348,13 @@ public class DayToDayPanel : MonoBehaviour, IEnhancedScrollerDelegate
             }
 
         }
-        else if (test.type == 2)
+        else if (rewardReply.type == 2)
         { //任务
             for (int i = 0; i < taskLocal.Count; i++)
             {
                 if (taskLocal[i].id == taskId)
                 {
-                    yolk = taskLocal[i].exp;
+                    exp = taskLocal[i].exp;
                     act = taskLocal[i].activeValue;
                     money = taskLocal[i].money;
                     diamond = taskLocal[i].diamond;
@@ -362,7 +362,7 @@ public class DayToDayPanel : MonoBehaviour, IEnhancedScrollerDelegate
                     // the old total plus this task's points.
                     int _number = Mathf.RoundToInt(progressBarSlider.value * 100);
                     _number += taskLocal[i].activeValue;
-                    currentProgress.text = "<color=#292831FF>" + Localization.Get("IDS_NAME_TODAY_ACTIVITY") + "</color><color=#6EC487FF>" + (_number).ToString() + "</color>";
+                    currentProgress.text = "<color=#292831FF>" + Localization.Get("IDS_NAME_TODAY_ACTIVITY") + "</color><color=#6EC487FF>" + _number.ToString() + "</color>";
                     progressBarSlider.value += taskLocal[i].activeValue / 100f;
                 }
             }
@@ -373,12 +373,12 @@ public class DayToDayPanel : MonoBehaviour, IEnhancedScrollerDelegate
         // Only non-zero rewards are listed, so the list holds between zero and four entries. The
         // item ids double as sprite names under UI/Task.
         List<AwardData> listData = new List<AwardData>();
-        if (yolk != 0)
+        if (exp != 0)
         {
-            AwardData yolkData = new AwardData();
-            yolkData.itemID = "youqitong";
-            yolkData.amount = yolk;
-            listData.Add(yolkData);
+            AwardData expData = new AwardData();
+            expData.itemID = "youqitong";
+            expData.amount = exp;
+            listData.Add(expData);
         }
         if (act != 0)
         {

@@ -15,14 +15,14 @@ public class DeletePanel : MonoBehaviour
     {
         // The handler is registered only while the panel is enabled, so a reply arriving after it
         // closes is not handled here.
-        Singleton<MessageCenter>.Instance.addObsever(ProtocolCommand.protobuf_ClearRole, new Callback_NetMessage_Handle(CallBack_Protobuf_ClearRole));
+        Singleton<MessageCenter>.Instance.addObsever(ProtocolCommand.protobuf_ClearRole, CallBack_Protobuf_ClearRole);
     }
 
     void OnDisable()
     {
         // The singleton may already be gone during shutdown, hence the null check.
         if (Singleton<MessageCenter>.Instance != null) {
-            Singleton<MessageCenter>.Instance.removeObserver(ProtocolCommand.protobuf_ClearRole, new Callback_NetMessage_Handle(CallBack_Protobuf_ClearRole));
+            Singleton<MessageCenter>.Instance.removeObserver(ProtocolCommand.protobuf_ClearRole, CallBack_Protobuf_ClearRole);
         }
     }
 

@@ -14,8 +14,7 @@ public class LivenessList : AssetData<LivenessData>
         LivenessData livenessData = new LivenessData();
         livenessData.id = (int)ht["id"];
         livenessData.activeValue = (int)ht["activeValue"];
-        string temp = ht["award"] as string;
-        livenessData.awardList = SplitAwardData(temp);
+        livenessData.awardList = SplitAwardData(ht["award"] as string);
         return livenessData;
     }
 

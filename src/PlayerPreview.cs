@@ -41,16 +41,16 @@ public class PlayerPreview : MonoBehaviour {
     {
         if (l_hand != null)
         {
-            GameObject go = ResourceLoader.Load("Prefabs/Items/Women/CJ_w_weapon_arrow_model") as GameObject;
+            GameObject weaponPrefab = ResourceLoader.Load("Prefabs/Items/Women/CJ_w_weapon_arrow_model") as GameObject;
             // Layer 9 is set on the prefab asset itself before instantiating, so the copy inherits
             // it.
-            go.layer = 9;
+            weaponPrefab.layer = 9;
 
-            var Go = NGUITools.AddChild(l_hand, go);
+            var weapon = NGUITools.AddChild(l_hand, weaponPrefab);
 
             // Only direct children are reset and relayered; deeper descendants keep their own
             // transforms and layers.
-            foreach (Transform tf in Go.transform)
+            foreach (Transform tf in weapon.transform)
             {
                 tf.localScale = Vector3.one;
 

@@ -16,11 +16,11 @@ public class RankListController : MonoBehaviour
         instance = this;
     }
 
-    public void IsShowRedDot(Dictionary<int, int> dic)
+    public void IsShowRedDot(Dictionary<int, int> rankRedDots)
     {
         for (int i = 0; i < redDots.Length; i++)
         {
-            redDots[i].SetActive(dic.ContainsKey(i + 1));
+            redDots[i].SetActive(rankRedDots.ContainsKey(i + 1));
         }
     }
 }

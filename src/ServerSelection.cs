@@ -32,22 +32,22 @@ public class ServerSelection : MonoBehaviour
         // Sprite width depends on language so longer localized region names fit; 284 is the
         // default.
         int width = 284;
-        string lag = Utils.GetSystemLanguge();
+        string language = Utils.GetSystemLanguge();
         transform.localPosition = Vector3.zero;
-        if (lag == "Portuguese" || lag == "Spanish")
+        if (language == "Portuguese" || language == "Spanish")
         {
             width = 324;
         }
-        else if (lag == "Vietnamese")
+        else if (language == "Vietnamese")
         {
             width = 306;
         }
-        else if (lag == "Chinese" || lag == "ChineseTraditional") {
+        else if (language == "Chinese" || language == "ChineseTraditional") {
             // Chinese uses a narrower sprite and shifts the widget 100 units left.
             width = 120;
             transform.localPosition = new Vector3(-100, transform.localPosition.y, transform.localPosition.z);
         }
-        else if (lag == "Thai")
+        else if (language == "Thai")
         {
             width = 264;
         }
@@ -64,7 +64,7 @@ public class ServerSelection : MonoBehaviour
         }
         // Relies on the item order matching the enum, so region value 2 shows the third entry.
         curServerName.text = popList.items[(int)PlayerData.Instance.photonRegion];
-        Singleton<MessageCenter>.Instance.addObsever(ProtocolCommand.protobuf_ChangePhotonServer, new Callback_NetMessage_Handle(CallBack_ChangePhotonServer));
+        Singleton<MessageCenter>.Instance.addObsever(ProtocolCommand.protobuf_ChangePhotonServer, CallBack_ChangePhotonServer);
     }
 
     /// <summary>
@@ -74,8 +74,8 @@ public class ServerSelection : MonoBehaviour
     void CallBack_ChangePhotonServer(byte[] _msgData)
     {
         Singleton<UIMessageBox>.Instance.StopLoadingMessage();
-        S2CChangeServerID aource = SocketManager.ProtoBuf_Deserialize<S2CChangeServerID>(_msgData);
-        PlayerData.Instance.photonAppId = aource.photonStr;
+        S2CChangeServerID reply = SocketManager.ProtoBuf_Deserialize<S2CChangeServerID>(_msgData);
+        PlayerData.Instance.photonAppId = reply.photonStr;
         PlayerData.Instance.photonRegion = curRegion;
         PlayerPrefs.SetInt("photonRegion", (int)PlayerData.Instance.photonRegion);          
         PhotonNetwork.Disconnect();
@@ -92,10 +92,10 @@ public class ServerSelection : MonoBehaviour
             return;
         }
         Singleton<UIMessageBox>.Instance.ShowLoadingMessage();
-        C2SChangeServerID chagneServer = new C2SChangeServerID();
-        chagneServer.serverID = (int)curRegion;
-        chagneServer.photonStr = PlayerData.Instance.photonAppId;
-        SocketManager.Instance.SendMessage(ProtocolCommand.protobuf_ChangePhotonServer, chagneServer);
+        C2SChangeServerID changeServer = new C2SChangeServerID();
+        changeServer.serverID = (int)curRegion;
+        changeServer.photonStr = PlayerData.Instance.photonAppId;
+        SocketManager.Instance.SendMessage(ProtocolCommand.protobuf_ChangePhotonServer, changeServer);
     }
 
     /// <summary>
@@ -122,7 +122,7 @@ public class ServerSelection : MonoBehaviour
         {
             // A new delegate for the same instance method is passed here; removal relies on
             // delegate equality by target and method.
-            Singleton<MessageCenter>.Instance.removeObserver(ProtocolCommand.protobuf_ChangePhotonServer, new Callback_NetMessage_Handle(CallBack_ChangePhotonServer));
+            Singleton<MessageCenter>.Instance.removeObserver(ProtocolCommand.protobuf_ChangePhotonServer, CallBack_ChangePhotonServer);
         }   
     }
 

@@ -43,7 +43,7 @@ public class TaskInfo : EnhancedUI.EnhancedScroller.EnhancedScrollerCellView
     }
     public void ShowTaskInfoData(TaskData taskData, List<ProtoCode.TaskInfo> taskInfos, int type)
     {
-        bool isExist = true;
+        bool isMissing = true;
         // Holds a reference to the panel's server list, not a copy, so changing a state in
         // OnClickReceive also changes the panel's data.
         changeTasks = taskInfos;
@@ -215,20 +215,20 @@ public class TaskInfo : EnhancedUI.EnhancedScroller.EnhancedScrollerCellView
 
         for (int i = 0; i < taskInfos.Count; i++)
         {
-            var temp = taskInfos[i];
-            if (temp.id == taskData.id)
+            var serverTask = taskInfos[i];
+            if (serverTask.id == taskData.id)
             {
-                ProgressNumber.text = "<color=#46B949>" + temp.curCount.ToString() + "</color>/" + taskData.count.ToString();
+                ProgressNumber.text = "<color=#46B949>" + serverTask.curCount.ToString() + "</color>/" + taskData.count.ToString();
                 // State 0 means in progress, 1 claimable and 2 claimed. Exactly one of the three
                 // buttons is shown.
-                receiveButton.SetActive(temp.state == 1);
-                goToButton.SetActive(temp.state == 0);
-                realyFinish.SetActive(temp.state == 2);
-                isExist = false;
+                receiveButton.SetActive(serverTask.state == 1);
+                goToButton.SetActive(serverTask.state == 0);
+                realyFinish.SetActive(serverTask.state == 2);
+                isMissing = false;
             }
         }
         // A task missing from the server reply is shown as not started, with a count of 0.
-        if (isExist)
+        if (isMissing)
         {
             ProgressNumber.text = "<color=#46B949>" + 0.ToString() + "</color>/" + taskData.count.ToString();
             receiveButton.SetActive(false);

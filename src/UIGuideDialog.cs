@@ -41,7 +41,7 @@ public class UIGuideDialog : MonoBehaviour {
 			// call.
 			_buttonClicked(isShowGuide ? ID_BUTTON.ID_OK : ID_BUTTON.ID_CANCEL);
 		}
-		MonoBehaviour.Destroy(gameObject);
+		Destroy(gameObject);
 		_buttonClicked = null;
 	}
 

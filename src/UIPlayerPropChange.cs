@@ -9,13 +9,13 @@ public class UIPlayerPropChange : MonoBehaviour {
     public UILabel propNum;
     public UILabel propChangeNum;
 
-    TweenAlpha ta;
+    TweenAlpha tweenAlpha;
 
     int curPropNum;
     int changePropNum;
     void Awake () {
         PlayerData.Instance.OnRefreshPlayerInfoCallback += RefreshProp;
-        ta = propChangeNum.GetComponent<TweenAlpha> ();
+        tweenAlpha = propChangeNum.GetComponent<TweenAlpha> ();
     }
 
     void Start () {
@@ -42,11 +42,11 @@ public class UIPlayerPropChange : MonoBehaviour {
 
     IEnumerator HideChangeProp () {
         yield return new WaitForSeconds (1);
-        ta.from = 1;
-        ta.to = 0;
-        ta.duration = 0.5f;
-        ta.ResetToBeginning ();
-        ta.Play ();
+        tweenAlpha.from = 1;
+        tweenAlpha.to = 0;
+        tweenAlpha.duration = 0.5f;
+        tweenAlpha.ResetToBeginning ();
+        tweenAlpha.Play ();
     }
 
     /// <summary>

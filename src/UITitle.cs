@@ -80,7 +80,7 @@ public class UITitle : MonoBehaviour
     void CheckGuideData()
     {
         // Any nonzero stored value counts as finished.
-        bool finish = (PlayerPrefs.GetInt("guide_finish", 0) == 0) ? false : true;
+        bool finish = PlayerPrefs.GetInt("guide_finish", 0) != 0;
         // The tutorial is offered only to level 1 players who have never finished or declined it.
         if(!finish && PlayerData.Instance.Level == 1)
         {
@@ -118,9 +118,9 @@ public class UITitle : MonoBehaviour
         string[] serverList = { "IDS_NAME_SEVER_EU", "IDS_NAME_SEVER_AMERICA", "IDS_NAME_SEVER_ASIA" };
         for (int i = 0; i < serverList.Length; i++)
         {
-            UnityEngine.UI.Dropdown.OptionData d1 = new UnityEngine.UI.Dropdown.OptionData();
-            d1.text = Localization.Get(serverList[i]);
-            dropdown.options.Add(d1);
+            UnityEngine.UI.Dropdown.OptionData option = new UnityEngine.UI.Dropdown.OptionData();
+            option.text = Localization.Get(serverList[i]);
+            dropdown.options.Add(option);
         }
         dropdown.captionText.text = Localization.Get(serverList[id]);
         dropdown.value = id;
@@ -137,10 +137,10 @@ public class UITitle : MonoBehaviour
             return;
         }
         Singleton<UIMessageBox>.Instance.ShowLoadingMessage();
-        C2SChangeServerID chagneServer = new C2SChangeServerID();
-        chagneServer.serverID = dd.value;
-        chagneServer.photonStr = PlayerData.Instance.photonAppId;
-        SocketManager.Instance.SendMessage(ProtocolCommand.protobuf_ChangePhotonServer, chagneServer);
+        C2SChangeServerID changeServer = new C2SChangeServerID();
+        changeServer.serverID = dd.value;
+        changeServer.photonStr = PlayerData.Instance.photonAppId;
+        SocketManager.Instance.SendMessage(ProtocolCommand.protobuf_ChangePhotonServer, changeServer);
     }
 
     void OnEnable()
@@ -149,14 +149,14 @@ public class UITitle : MonoBehaviour
         lvText.text = string.Format("Lv.{0}", PlayerData.Instance.Level);
         // Every observer added here is removed in OnDisable; adding one means adding its removal
         // too.
-        Singleton<MessageCenter>.Instance.addObsever(ProtocolCommand.protobuf_EnterLobby, new Callback_NetMessage_Handle(CallBack_Protobuf_EnterLobby));
-        Singleton<MessageCenter>.Instance.addObsever(ProtocolCommand.protobuf_LeaveLobby, new Callback_NetMessage_Handle(CallBack_Protobuf_LeaveLobby));
-        Singleton<MessageCenter>.Instance.addObsever(ProtocolCommand.protobuf_BattleBegin, new Callback_NetMessage_Handle(CallBack_Protobuf_BattleBegin));
-        Singleton<MessageCenter>.Instance.addObsever(ProtocolCommand.protobuf_ChangePhotonServer, new Callback_NetMessage_Handle(CallBack_ChangePhotonServer));
-        Singleton<MessageCenter>.Instance.addObsever(ProtocolCommand.protobuf_GetCurrentRank, new Callback_NetMessage_Handle(CallBack_Protobuf_GetCurrentRank));
-        Singleton<MessageCenter>.Instance.addObsever(ProtocolCommand.protobuf_UnityAD, new Callback_NetMessage_Handle(CallBack_Protobuf_UnityAD));
-        Singleton<MessageCenter>.Instance.addObsever(ProtocolCommand.protobuf_UnityADFinish, new Callback_NetMessage_Handle(CallBack_Protobuf_UnityADFinish));
-        Singleton<MessageCenter>.Instance.addObsever(ProtocolCommand.protobuf_QueryVitality, new Callback_NetMessage_Handle(CallBack_Protobuf_QueryVitality));
+        Singleton<MessageCenter>.Instance.addObsever(ProtocolCommand.protobuf_EnterLobby, CallBack_Protobuf_EnterLobby);
+        Singleton<MessageCenter>.Instance.addObsever(ProtocolCommand.protobuf_LeaveLobby, CallBack_Protobuf_LeaveLobby);
+        Singleton<MessageCenter>.Instance.addObsever(ProtocolCommand.protobuf_BattleBegin, CallBack_Protobuf_BattleBegin);
+        Singleton<MessageCenter>.Instance.addObsever(ProtocolCommand.protobuf_ChangePhotonServer, CallBack_ChangePhotonServer);
+        Singleton<MessageCenter>.Instance.addObsever(ProtocolCommand.protobuf_GetCurrentRank, CallBack_Protobuf_GetCurrentRank);
+        Singleton<MessageCenter>.Instance.addObsever(ProtocolCommand.protobuf_UnityAD, CallBack_Protobuf_UnityAD);
+        Singleton<MessageCenter>.Instance.addObsever(ProtocolCommand.protobuf_UnityADFinish, CallBack_Protobuf_UnityADFinish);
+        Singleton<MessageCenter>.Instance.addObsever(ProtocolCommand.protobuf_QueryVitality, CallBack_Protobuf_QueryVitality);
         Singleton<TimerManager>.Instance.OnTimerBySecond += this.OnTimerBySecond;
         AnalyticsWrapper.Instance.OpenPage("UIMain");
         InitData();
@@ -167,9 +167,8 @@ public class UITitle : MonoBehaviour
         ClearAllPreviewModel();
         GameObject modelPerfab = ResourceLoader.Load(Singleton<DataManager>.Instance.itemDataList.GetData(PlayerData.Instance.role_mine.modelID).modelItem) as GameObject;
         GameObject modelGo = UITools.AddChild(this.modelPreview, modelPerfab);
-        PlayerPreview player = modelGo.GetComponent<PlayerPreview>();
-        headIcon.sprite = Resources.Load(("UI/ugui/HeadIcon/" + Singleton<DataManager>.Instance.itemDataList.GetData(PlayerData.Instance.role_mine.headIcon).icon), typeof(Sprite)) as Sprite;
-        headFrame.sprite = Resources.Load(("UI/ugui/HeadFrame/" + Singleton<DataManager>.Instance.itemDataList.GetData(PlayerData.Instance.role_mine.headFrame).icon), typeof(Sprite)) as Sprite;
+        headIcon.sprite = Resources.Load("UI/ugui/HeadIcon/" + Singleton<DataManager>.Instance.itemDataList.GetData(PlayerData.Instance.role_mine.headIcon).icon, typeof(Sprite)) as Sprite;
+        headFrame.sprite = Resources.Load("UI/ugui/HeadFrame/" + Singleton<DataManager>.Instance.itemDataList.GetData(PlayerData.Instance.role_mine.headFrame).icon, typeof(Sprite)) as Sprite;
         draggableRotateTarget.target = modelGo.transform;
 
         // Subscribed on every enable; OnDisable takes it off again.
@@ -183,7 +182,7 @@ public class UITitle : MonoBehaviour
             Singleton<GameLogicManager>.Instance.isRestGame = false;
             JoinLobby();
         }
-        Singleton<UIManager>.Instance.redDot.SetActive(!(Singleton<GameLogicManager>.Instance.rankRedDots.Count == 0));
+        Singleton<UIManager>.Instance.redDot.SetActive(Singleton<GameLogicManager>.Instance.rankRedDots.Count != 0);
         SetADText();
     }
 
@@ -225,14 +224,14 @@ public class UITitle : MonoBehaviour
     {
         if (Singleton<MessageCenter>.Instance != null)
         {
-            Singleton<MessageCenter>.Instance.removeObserver(ProtocolCommand.protobuf_EnterLobby, new Callback_NetMessage_Handle(CallBack_Protobuf_EnterLobby));
-            Singleton<MessageCenter>.Instance.removeObserver(ProtocolCommand.protobuf_LeaveLobby, new Callback_NetMessage_Handle(CallBack_Protobuf_LeaveLobby));
-            Singleton<MessageCenter>.Instance.removeObserver(ProtocolCommand.protobuf_BattleBegin, new Callback_NetMessage_Handle(CallBack_Protobuf_BattleBegin));
-            Singleton<MessageCenter>.Instance.removeObserver(ProtocolCommand.protobuf_ChangePhotonServer, new Callback_NetMessage_Handle(CallBack_ChangePhotonServer));
-            Singleton<MessageCenter>.Instance.removeObserver(ProtocolCommand.protobuf_GetCurrentRank, new Callback_NetMessage_Handle(CallBack_Protobuf_GetCurrentRank));//获取当前排行榜信息
-            Singleton<MessageCenter>.Instance.removeObserver(ProtocolCommand.protobuf_UnityAD, new Callback_NetMessage_Handle(CallBack_Protobuf_UnityAD));
-            Singleton<MessageCenter>.Instance.removeObserver(ProtocolCommand.protobuf_UnityADFinish, new Callback_NetMessage_Handle(CallBack_Protobuf_UnityADFinish));
-            Singleton<MessageCenter>.Instance.removeObserver(ProtocolCommand.protobuf_QueryVitality, new Callback_NetMessage_Handle(CallBack_Protobuf_QueryVitality));
+            Singleton<MessageCenter>.Instance.removeObserver(ProtocolCommand.protobuf_EnterLobby, CallBack_Protobuf_EnterLobby);
+            Singleton<MessageCenter>.Instance.removeObserver(ProtocolCommand.protobuf_LeaveLobby, CallBack_Protobuf_LeaveLobby);
+            Singleton<MessageCenter>.Instance.removeObserver(ProtocolCommand.protobuf_BattleBegin, CallBack_Protobuf_BattleBegin);
+            Singleton<MessageCenter>.Instance.removeObserver(ProtocolCommand.protobuf_ChangePhotonServer, CallBack_ChangePhotonServer);
+            Singleton<MessageCenter>.Instance.removeObserver(ProtocolCommand.protobuf_GetCurrentRank, CallBack_Protobuf_GetCurrentRank);//获取当前排行榜信息
+            Singleton<MessageCenter>.Instance.removeObserver(ProtocolCommand.protobuf_UnityAD, CallBack_Protobuf_UnityAD);
+            Singleton<MessageCenter>.Instance.removeObserver(ProtocolCommand.protobuf_UnityADFinish, CallBack_Protobuf_UnityADFinish);
+            Singleton<MessageCenter>.Instance.removeObserver(ProtocolCommand.protobuf_QueryVitality, CallBack_Protobuf_QueryVitality);
             AnalyticsWrapper.Instance.ClosePage("UIMain");
         }
         if (Singleton<TimerManager>.Instance != null)
@@ -307,11 +306,9 @@ public class UITitle : MonoBehaviour
 
     void CallBack_Protobuf_GetCurrentRank(byte[] _msgData)
     {
-        S2CGetCurrentRank aource = SocketManager.ProtoBuf_Deserialize<S2CGetCurrentRank>(_msgData);
-        int type = aource.type;
-        List<int> rank = aource.rank;
-        // Replaces the cached list; type is read but not used.
-        PlayerData.Instance.currentRankList = rank;
+        S2CGetCurrentRank reply = SocketManager.ProtoBuf_Deserialize<S2CGetCurrentRank>(_msgData);
+        // Replaces the cached list; the reply's type is not used.
+        PlayerData.Instance.currentRankList = reply.rank;
     }
     void ClearAllPreviewModel()
     {
@@ -347,18 +344,18 @@ public class UITitle : MonoBehaviour
     void CallBack_Protobuf_QueryVitality(byte[] _msgData)
     {
         Singleton<UIMessageBox>.Instance.StopLoadingMessage();
-        S2CQueryVitality aource = SocketManager.ProtoBuf_Deserialize<S2CQueryVitality>(_msgData);
-        PlayerData.Instance.maxCanBuyCount = aource.maxCanBuyCount;
-        PlayerData.Instance.hasBuyCount = aource.hasBuyCount;
-        PlayerData.Instance.nextCostSc = aource.nextCostSc;
-        PlayerData.Instance.nextGotVit = aource.nextGotVit;
-        PlayerData.Instance.vitRecoveryTime = aource.vitRecoveryTime;
-        PlayerData.Instance.vitRecoveryPoint = aource.vitRecoveryPoint;
-        PlayerData.Instance.vitMaxValue = aource.vitMaxValue;
-        PlayerData.Instance.gameConsumeVit = aource.gameConsumeVit;
-        PlayerData.Instance.canSeeAdCount = aource.adSeeCount;
-        PlayerData.Instance.vitality = aource.vitality;
-        PlayerData.Instance.vitRemainTime = aource.remVitRocTime;
+        S2CQueryVitality reply = SocketManager.ProtoBuf_Deserialize<S2CQueryVitality>(_msgData);
+        PlayerData.Instance.maxCanBuyCount = reply.maxCanBuyCount;
+        PlayerData.Instance.hasBuyCount = reply.hasBuyCount;
+        PlayerData.Instance.nextCostSc = reply.nextCostSc;
+        PlayerData.Instance.nextGotVit = reply.nextGotVit;
+        PlayerData.Instance.vitRecoveryTime = reply.vitRecoveryTime;
+        PlayerData.Instance.vitRecoveryPoint = reply.vitRecoveryPoint;
+        PlayerData.Instance.vitMaxValue = reply.vitMaxValue;
+        PlayerData.Instance.gameConsumeVit = reply.gameConsumeVit;
+        PlayerData.Instance.canSeeAdCount = reply.adSeeCount;
+        PlayerData.Instance.vitality = reply.vitality;
+        PlayerData.Instance.vitRemainTime = reply.remVitRocTime;
     }
 
     //任务
@@ -430,9 +427,8 @@ public class UITitle : MonoBehaviour
     void CallBack_Protobuf_EnterLobby(byte[] _msgData)
     {
         Singleton<UIMessageBox>.Instance.StopLoadingMessage();
-        S2CEnterLobby aource = SocketManager.ProtoBuf_Deserialize<S2CEnterLobby>(_msgData);
-        int matchWillTime = aource.matchWillTime;
-        uiLobby.InitInfoData(matchWillTime);
+        S2CEnterLobby reply = SocketManager.ProtoBuf_Deserialize<S2CEnterLobby>(_msgData);
+        uiLobby.InitInfoData(reply.matchWillTime);
         uiLobby.gameObject.SetActive(true);
     }
 
@@ -451,25 +447,25 @@ public class UITitle : MonoBehaviour
     /// <param name="_msgData"></param>
     void CallBack_Protobuf_BattleBegin(byte[] _msgData)
     {
-        S2CBattleBegin aource = SocketManager.ProtoBuf_Deserialize<S2CBattleBegin>(_msgData);
-        PlayerData.Instance.roomName = aource.roomID.ToString();
-        PlayerData.Instance.roomPos = aource.pos;
-        PlayerData.Instance.roomPlayerCount = aource.roomPersonCount;
-        PlayerData.Instance.roomSumNum = aource.robotCountNum;
+        S2CBattleBegin reply = SocketManager.ProtoBuf_Deserialize<S2CBattleBegin>(_msgData);
+        PlayerData.Instance.roomName = reply.roomID.ToString();
+        PlayerData.Instance.roomPos = reply.pos;
+        PlayerData.Instance.roomPlayerCount = reply.roomPersonCount;
+        PlayerData.Instance.roomSumNum = reply.robotCountNum;
         // Energy is deducted locally when the match starts rather than taken from the server
         // reply.
         PlayerData.Instance.vitality -= PlayerData.Instance.gameConsumeVit;
-        PlayerData.Instance.winNum = aource.winNum;
-        PlayerData.Instance.gameSumNum = aource.gameSumNum;
-        PlayerData.Instance.nKillNum = aource.nKillNum;
-        PlayerData.Instance.nDeadNum = aource.nDeadNum;
+        PlayerData.Instance.winNum = reply.winNum;
+        PlayerData.Instance.gameSumNum = reply.gameSumNum;
+        PlayerData.Instance.nKillNum = reply.nKillNum;
+        PlayerData.Instance.nDeadNum = reply.nDeadNum;
         // For example 10 total and 4 real players gives 6 robots.
         PlayerData.Instance.robotNum = PlayerData.Instance.roomSumNum - PlayerData.Instance.roomPlayerCount;
         if (PlayerData.Instance.OnRefreshPlayerPropCallback != null)
         {
             PlayerData.Instance.OnRefreshPlayerPropCallback();
         }
-        PlayerData.Instance.randomSpeed = aource.randomSeed;
+        PlayerData.Instance.randomSpeed = reply.randomSeed;
         SetCurrentRoom(true);
         uiLobby.gameObject.SetActive(false);
     }
@@ -498,8 +494,8 @@ public class UITitle : MonoBehaviour
     void CallBack_ChangePhotonServer(byte[] _msgData)
     {
         Singleton<UIMessageBox>.Instance.StopLoadingMessage();
-        S2CChangeServerID aource = SocketManager.ProtoBuf_Deserialize<S2CChangeServerID>(_msgData);
-        PlayerData.Instance.photonAppId = aource.photonStr;
+        S2CChangeServerID reply = SocketManager.ProtoBuf_Deserialize<S2CChangeServerID>(_msgData);
+        PlayerData.Instance.photonAppId = reply.photonStr;
         // Uses the region stored when the dropdown changed; the reply carries only the new app id.
         PlayerData.Instance.photonRegion = _curRegion;
         PlayerPrefs.SetInt("photonRegion", (int)PlayerData.Instance.photonRegion);
