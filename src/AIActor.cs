@@ -281,8 +281,8 @@ public class AIActor : Role
                     }
                     else
                     {
-                        EncryptInt ps = new EncryptInt(0);
-                        roleInfo.RefeshHp((roleData.propDict[RolePropKey.Hp] < ps ? ps : roleData.propDict[RolePropKey.Hp]));
+                        EncryptInt zeroHp = new EncryptInt(0);
+                        roleInfo.RefeshHp(roleData.propDict[RolePropKey.Hp] < zeroHp ? zeroHp : roleData.propDict[RolePropKey.Hp]);
                         GameMain.Instance.localPlayerActor.AIRefreshHp(roleData.id, Singleton<PoisonRingManager>.Instance.bigRingInfoData.hurtValue);
                     }
                 }
@@ -563,9 +563,9 @@ public class AIActor : Role
             Role sender = bullet.sender;
             if (sender != null && sender != this)
             {
-                // Skill 3005 bullets are handed to the bazooka logic, which skips the hit handling
+                // Bazooka bullets are handed to the bazooka logic, which skips the hit handling
                 // below.
-                if (sender.roleData.skillID == 3005)
+                if (sender.roleData.skillID == (int)SkillID.BAZOOKA)
                 {
                     Singleton<SkillManager>.Instance.DoBazookaBullet(bullet, bullet.transform.position);
                 }
@@ -650,7 +650,7 @@ public class AIActor : Role
                 damageOri = int.Parse(comboArr[0]);
             }
         }
-        int gamgeDamage = damageOri;
+        int damage = damageOri;
 
         if (skillInfo.itemId == "grenade")//丢雷
         {
@@ -659,10 +659,10 @@ public class AIActor : Role
             // Grenade damage falls off linearly from the table value at the centre to
             // grenade_damage_min at atkRangeVar. Example: atk 100, min 20, range 10, distance 5
             // gives (1 - 0.5) * 80 + 20 = 60.
-            gamgeDamage = (int)((1 - distance / (skillInfo.atkRangeVar / 1f)) * (atkArea - damageMin)) + damageMin;
+            damage = (int)((1 - distance / skillInfo.atkRangeVar) * (atkArea - damageMin)) + damageMin;
         }
 
-        int hurt = gamgeDamage;
+        int hurt = damage;
         if (roleData.Durability > 0
             && roleData.weaponIconStateDict[6] != string.Empty)
         {
@@ -671,19 +671,18 @@ public class AIActor : Role
 
             // Armour absorbs reduceRatio of each hit while durability lasts. Example: ratio 0.4,
             // damage 50, durability 100: hurt is 30 and durability drops by 20.
-            if ((roleData.Durability - gamgeDamage * reduceRatio) < 0)
+            if ((roleData.Durability - damage * reduceRatio) < 0)
             {
                 // When the hit would exhaust the armour, the part the remaining durability can
                 // cover is reduced and the rest passes through in full. Example: ratio 0.5, damage
                 // 50, durability 10: 50 - 10 + 5 = 45.
-                hurt = gamgeDamage - roleData.Durability + (int)(roleData.Durability * (1 - reduceRatio));
-                roleData.Durability = 0;
+                hurt = damage - roleData.Durability + (int)(roleData.Durability * (1 - reduceRatio));
                 roleData.Durability = 0;
             }
             else
             {
-                hurt = (int)(gamgeDamage * (1 - reduceRatio));
-                roleData.Durability = roleData.Durability - (int)(gamgeDamage * reduceRatio);
+                hurt = (int)(damage * (1 - reduceRatio));
+                roleData.Durability = roleData.Durability - (int)(damage * reduceRatio);
             }
         }
 

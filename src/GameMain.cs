@@ -93,7 +93,7 @@ public class GameMain : Photon.MonoBehaviour
     public Shader invisibleShader;
     public UISkillInfo uiSkillInfo;
     //用于超神标识位
-    private bool isShowSuperGold = false;
+    private bool isShowSuperGod = false;
 
     public static GameMain Instance
     {
@@ -573,7 +573,6 @@ public class GameMain : Photon.MonoBehaviour
     void GenerateCrossAIActorDataRPC(int id, int masterID, Vector3 pos, string name, int robotTypeId, string _weaponDataJson, int _robotLootType)
     {
         string outJson = null;
-        string weaponDataJson = _weaponDataJson;
         GameObject roleAIPrefab = ResourceLoader.Load("Prefabs/Role/AIRole") as GameObject;
         roleAIPrefab.transform.position = pos;
         GameObject aiObj = NGUITools.AddChild(playerRoot.gameObject, roleAIPrefab);
@@ -589,7 +588,7 @@ public class GameMain : Photon.MonoBehaviour
             aiActor.robotTypeData = robotTypeData;            
         }
 
-        Hashtable data = (Hashtable)FCJson.jsonDecode(weaponDataJson);
+        Hashtable data = (Hashtable)FCJson.jsonDecode(_weaponDataJson);
         Hashtable weapon = (Hashtable)data["weapon"];
         for (int i = 0; i < weapon.Count; i++)
         {
@@ -937,8 +936,8 @@ public class GameMain : Photon.MonoBehaviour
             int chazhi = curPoisonRingData.radius - nextPoisonRingData.radius;
             float x = random.Next(-chazhi, chazhi);
             float z1 = Mathf.Sqrt(chazhi * chazhi - x * x);
-            int dd = random.Next((int)(-z1 * 1000), (int)(z1 * 1000));
-            float z2 = dd / 1000f;
+            int zThousandths = random.Next((int)(-z1 * 1000), (int)(z1 * 1000));
+            float z2 = zThousandths / 1000f;
             PoisonRingManager.Instance.smallPosList.Add(new Vector3(curBigPos.x + x, 15.05f, curBigPos.z + z2));
         }
     }
@@ -969,11 +968,11 @@ public class GameMain : Photon.MonoBehaviour
     //多人AI初始化
     void InitCrossAIActorData()
     {
-        int allotNum = (int)Math.Ceiling((PlayerData.Instance.robotNum * 1.0 / PlayerData.Instance.roomPlayerCount));
+        int allotNum = (int)Math.Ceiling(PlayerData.Instance.robotNum * 1.0 / PlayerData.Instance.roomPlayerCount);
         for (int i = PlayerData.Instance.roomPos * allotNum; i < (PlayerData.Instance.roomPos + 1) * allotNum; i++)
         {
             //击杀次数/(死亡次数+1)
-            int nKillRatio = (int)Math.Round(PlayerData.Instance.nKillNum * 1.0 / ((PlayerData.Instance.nDeadNum + 1)));
+            int nKillRatio = (int)Math.Round(PlayerData.Instance.nKillNum * 1.0 / (PlayerData.Instance.nDeadNum + 1));
             RobotCreateData robotCreateData = Singleton<DataManager>.Instance.robotCreateList.GetRobotCreateData(PlayerData.Instance.winNum, PlayerData.Instance.gameSumNum, nKillRatio, PlayerData.Instance.nDeadNum);
             int rolWeight = UnityEngine.Random.Range(0, Singleton<DataManager>.Instance.robotTypeList.GetAllWeight(robotCreateData.robotTypeID));
             RobotTypeData robotTypeData = Singleton<DataManager>.Instance.robotTypeList.GetRobotTypeDataByWeight(robotCreateData.robotTypeID, rolWeight);
@@ -1010,7 +1009,7 @@ public class GameMain : Photon.MonoBehaviour
         for (int i = 0; i < PlayerData.Instance.aiNameList.Count; i++)
         {
             //击杀次数/(死亡次数+1)
-            int nKillRatio = (int)Math.Round(PlayerData.Instance.nKillNum * 1.0 / ((PlayerData.Instance.nDeadNum + 1)));
+            int nKillRatio = (int)Math.Round(PlayerData.Instance.nKillNum * 1.0 / (PlayerData.Instance.nDeadNum + 1));
             RobotCreateData robotCreateData = Singleton<DataManager>.Instance.robotCreateList.GetRobotCreateData(PlayerData.Instance.winNum, PlayerData.Instance.gameSumNum, nKillRatio, PlayerData.Instance.nDeadNum);
             int rolWeight = UnityEngine.Random.Range(0, Singleton<DataManager>.Instance.robotTypeList.GetAllWeight(robotCreateData.robotTypeID));
             RobotTypeData robotTypeData = Singleton<DataManager>.Instance.robotTypeList.GetRobotTypeDataByWeight(robotCreateData.robotTypeID, rolWeight);
@@ -1330,9 +1329,9 @@ public class GameMain : Photon.MonoBehaviour
 
         if (superGodQuene.Count > 0)
         {
-            if (!isShowSuperGold)
+            if (!isShowSuperGod)
             {
-                isShowSuperGold = true;
+                isShowSuperGod = true;
                 Invoke("DelayShowSuperGod", 3);
             }
         }
@@ -1340,7 +1339,7 @@ public class GameMain : Photon.MonoBehaviour
 
     void DelayShowSuperGod()
     {
-        isShowSuperGold = false;
+        isShowSuperGod = false;
         ShowSuperGod();
     }
 
@@ -1349,7 +1348,7 @@ public class GameMain : Photon.MonoBehaviour
     /// </summary>
     public void HideKillInfo()
     {
-        Destroy((killInfoLabelQuene.Dequeue()));
+        Destroy(killInfoLabelQuene.Dequeue());
     }
 
     /// <summary>
@@ -1429,7 +1428,7 @@ public class GameMain : Photon.MonoBehaviour
                     }
 
                     UISkillButton uiSkillBtn = NGUITools.AddChild(uiSkillInfo.skillLayer.gameObject, skillBtn).GetComponent<UISkillButton>();
-                    uiSkillBtn.InitSkillInfo(itemData.id, uiSkillInfo.iconList[index].transform.localPosition, Singleton<DataManager>.Instance.itemDataList.itemDict[itemData.id].stack, index, itemData.type == EnumItemType.Skill ? true : false);
+                    uiSkillBtn.InitSkillInfo(itemData.id, uiSkillInfo.iconList[index].transform.localPosition, Singleton<DataManager>.Instance.itemDataList.itemDict[itemData.id].stack, index, itemData.type == EnumItemType.Skill);
                     localPlayerActor.roleData.itemNumDict.Add(itemData.id, num);
                     if (itemData.type == EnumItemType.Armor)
                     {
@@ -1569,7 +1568,7 @@ public class GameMain : Photon.MonoBehaviour
             }
         }
 
-        if ((int)localPlayerActor.actor.curAction >= 20 && (int)localPlayerActor.actor.curAction <= 22)
+        if ((int)localPlayerActor.actor.curAction >= (int)EnumRoleAction.CURE && (int)localPlayerActor.actor.curAction <= 22)
         {
             this.localPlayerActor.actor.SetAction(EnumRoleAction.IDLE);
             HideCureInfo();
@@ -1691,7 +1690,7 @@ public class GameMain : Photon.MonoBehaviour
         {
             cameraStretch.StopStretch();
             localPlayerActor.roleData.sniperRange = skillAssist.SniperRanage();
-            float time = (float)(localPlayerActor.roleData.sniperRange / (float)skillInfo.atkDistance * ((float)skillInfo.atkDistance / (float)skillInfo.speed));
+            float time = localPlayerActor.roleData.sniperRange / skillInfo.atkDistance * (skillInfo.atkDistance / skillInfo.speed);
             StartCoroutine(DelayRestoreCameraStretch(time));
             localPlayerActor.RemoveSniperInfrared();
         }

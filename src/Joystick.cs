@@ -153,10 +153,10 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, I
 		{
             // Maps screen pixels into a 1136x640 reference layout so the joystick recentres under
             // the finger. Example: on a 2272-wide screen, x=1000 becomes 500.
-            Vector3 mpPosition = new Vector3(1136 / (float)Screen.width * eventData.position.x,
-                640 / (float)Screen.height * eventData.position.y,
+            Vector3 referencePosition = new Vector3(Const.ScreenWidth / Screen.width * eventData.position.x,
+                Const.ScreenHeight / Screen.height * eventData.position.y,
                 0);
-            this.joyRectTransform.anchoredPosition = mpPosition;
+            this.joyRectTransform.anchoredPosition = referencePosition;
 		}
 		else
 		{

@@ -289,9 +289,7 @@ public class UIGameResult : MonoBehaviour
     void CallBack_Protobuf_GetCurrentRank(byte[] _msgData)
     {
         ProtoCode.S2CGetCurrentRank s2CGetCurrentRank = SocketManager.ProtoBuf_Deserialize<ProtoCode.S2CGetCurrentRank>(_msgData);
-        int type = s2CGetCurrentRank.type;
-        List<int> curRank = s2CGetCurrentRank.rank;
-        ShowRankInfo(curRank);
+        ShowRankInfo(s2CGetCurrentRank.rank);
     }
 
     /// <summary>

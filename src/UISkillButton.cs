@@ -377,8 +377,8 @@ public class UISkillButton : MonoBehaviour {
         go.transform.localPosition = Vector3.zero;
         go.transform.localRotation = Quaternion.identity;
 
-        Infrared arrow = go.GetComponent<Infrared> ();
-        arrow.PlayInfrared (skillID);
+        Infrared infrared = go.GetComponent<Infrared> ();
+        infrared.PlayInfrared (skillID);
 
     }
 
