@@ -448,7 +448,7 @@ public class GameMain : Photon.MonoBehaviour
         {
             if (!string.IsNullOrEmpty(itemJson))
             {
-                List<Vector3> pList = Utils.NieLatticeData(pos);
+                List<Vector3> pList = Utils.NineLatticeData(pos);
                 Hashtable data = (Hashtable)FCJson.jsonDecode(itemJson);
                 Hashtable item = (Hashtable)data["item"];
                 for (int i = 0; i < item.Count; i++)

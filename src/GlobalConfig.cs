@@ -52,8 +52,7 @@ public class GlobalConfig : AssetData<GlobalConfigData>
 		// asset leaves current data untouched.
 		if (assetBundle.Contains("GlobalConfig.asset"))
 		{
-			UnityEngine.Object obj = assetBundle.LoadAsset("GlobalConfig.asset");
-			GlobalConfig globalConfigData = obj as GlobalConfig;
+			GlobalConfig globalConfigData = assetBundle.LoadAsset("GlobalConfig.asset") as GlobalConfig;
 
 			dataList.Clear();
 			dataList.AddRange(globalConfigData.dataList);

@@ -10,7 +10,7 @@ public class UIEffectShow : MonoBehaviour {
     bool isRresh;
     public int renderDeath = 3100;
     public int addIndex = 1;
-    Renderer[] _redns;
+    Renderer[] _rends;
     /// <summary>
     /// The child renderers, inactive ones included, are collected once and cached; children added
     /// later are not picked up.
@@ -19,11 +19,11 @@ public class UIEffectShow : MonoBehaviour {
     {
         get
         {
-            if (_redns == null)
+            if (_rends == null)
             {
-                _redns = transform.GetComponentsInChildren<Renderer>(true);
+                _rends = transform.GetComponentsInChildren<Renderer>(true);
             }
-            return this._redns;
+            return this._rends;
         }    
     }
 

@@ -33,17 +33,17 @@ public class UIScalerControl : MonoBehaviour {
         {
             // Each particle system's scaled size is computed once from its original size and
             // reused, so repeated calls do not compound the scale.
-            float _s = 0;
+            float scaledSize = 0;
             if (psScaleMapping.ContainsKey(ps))
             {
-                _s = psScaleMapping[ps];
+                scaledSize = psScaleMapping[ps];
             }
             else
             {
-                _s = _currentScale * ps.startSize;
-                psScaleMapping.Add(ps, _s);
+                scaledSize = _currentScale * ps.startSize;
+                psScaleMapping.Add(ps, scaledSize);
             }
-            ps.startSize = _s;
+            ps.startSize = scaledSize;
         }
     }
 }

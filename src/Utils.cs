@@ -68,13 +68,13 @@ public static class Utils
     {
         // Cells are 64 units wide and offset by 50. World z maps to x and world x maps to y. For
         // example, z = -64 gives x = 49.
-        int posX = Convert.ToInt32(Math.Floor((pos.z / 64f))) + 50;
-        int posY = Convert.ToInt32(Math.Floor((pos.x / 64f))) + 50;
+        int posX = Convert.ToInt32(Math.Floor(pos.z / Const.MapTitleSize)) + Const.MapTileHalfCount;
+        int posY = Convert.ToInt32(Math.Floor(pos.x / Const.MapTitleSize)) + Const.MapTileHalfCount;
         Vector2 vec = new Vector2(posX, posY);
         return vec;
     }
 
-    public static List<Vector3> NieLatticeData(Vector3 pos)
+    public static List<Vector3> NineLatticeData(Vector3 pos)
     {
         List<Vector3> listPos = new List<Vector3>();
         listPos.Add(pos);
@@ -93,7 +93,7 @@ public static class Utils
     /// <summary>
     /// Returns the cell and its up to eight neighbours, clipped to the 0-99 grid.
     /// </summary>
-    public static List<Vector2> NieLatticeData(Vector2 pos)
+    public static List<Vector2> NineLatticeData(Vector2 pos)
     {
         List<Vector2> listPos = new List<Vector2>();
         listPos.Add(pos);
